@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.IO;
+using System.Text;
+
+public class HabilitarBotonesPlayer {
+
+	private const string prefijoTexto = "s:";
+
+	private string strSalvado = string.Empty;
+	
+	public bool getChequearPrefExiste (string variable)
+	{
+		bool getchek = false;
+		string cadena = PlayerPrefs.GetString(variable);
+		if (!string.IsNullOrEmpty(cadena))
+		{
+			strSalvado = getDeserializarGuardados(cadena);
+			getchek = true;
+		}
+		return getchek;
+	}
+	
+	public void setEscribirPreferencias(string nombreVariable, string mensaje)
+	{
+		byte[] datos = Encoding.UTF8.GetBytes(mensaje ?? string.Empty);
+		PlayerPrefs.SetString(nombreVariable, prefijoTexto + System.Convert.ToBase64String(datos));
+	}
+	
+	private string getDeserializarGuardados(string d)
+	{
+		string tempNumero = string.Empty;
+		if (d.StartsWith(prefijoTexto))
+		{
+			tempNumero = Encoding.UTF8.GetString(System.Convert.FromBase64String(d.Substring(prefijoTexto.Length)));
+			return tempNumero;
+		}
+		// Older saves hold a single serialized string record
+		using (BinaryReader br = new BinaryReader(new MemoryStream(System.Convert.FromBase64String(d)), Encoding.UTF8))
+		{
+			br.ReadBytes(17);
+			if (br.ReadByte() != 6)
+				return null;
+			br.ReadInt32();
+			tempNumero = br.ReadString();
+		}
+		return tempNumero;
+	}
+
+	public string getStringPreferencias()
+	{
+		return strSalvado;
+	}
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RemoveCamera : MonoBehaviour
+{
+
+    void Awake()
+    {
+        GetComponent<Camera>().enabled = false;
+    }
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class TamanioCamara : MonoBehaviour {
+
+	void Awake() {
+        int switcher = Screen.width;
+        int switcher2 = Screen.height;
+
+        if (Screen.width > Screen.height){
+            switcher = Screen.width;
+            switcher2 = Screen.height;
+        }
+        else {
+            switcher2 = Screen.width;
+            switcher = Screen.height;
+        }
+
+        //R L = 640/360 = 2
+        //R SAM TAB7 = 1280/800 = 1.60
+        //R SAM TAB7 PLUS = 1920 / 1200 = 1.6 (1.8)
+        //R G PAD 8.3 = 2560 / 1600 = 1.6 (1.7) (1.75)
+        //R G PHO 4 = 1280/ 768 = 1.6/7
+        //R XPER S = 960 / 540 = 1.7
+        //R HTCONEX = 1920 / 1080 = 1.7
+
+        if (switcher > switcher2 + (switcher/2.5f))
+        { 
+            Debug.Log("camera.orthographicSize 0.97f");
+            GetComponent<Camera>().orthographicSize = 0.97f;
+        }
+        else if (switcher > switcher2 + (switcher/3.5f))
+        {
+            GetComponent<Camera>().orthographicSize = 1.1f;
+            Debug.Log("camera.orthographicSize 1.1f");
+        }
+        else{
+
+            GetComponent<Camera>().orthographicSize = 1.26f;
+            Debug.Log("camera.orthographicSize 1.2f");
+        }
+    }
+
+}

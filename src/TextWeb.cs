@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TextWeb : MonoBehaviour {
+	public Texture t;
+	void Awake () 
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TexturaIntro : MonoBehaviour {
+
+    public Texture t2;
+
+	void Awake () {
+	}
+}

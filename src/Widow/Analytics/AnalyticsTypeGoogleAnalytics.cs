@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Widow.Analytics
+{
+    public class AnalyticsTypeGoogleAnalytics : AnalyticsType
+    {
+        public AnalyticsTypeGoogleAnalytics() { }
+    }
+}
