@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CartelExplicaCarta : MonoBehaviour {
 
-	public Explicacartas rs;
+	public ResultadoScreen rs;
 	public FormaCarta fc;
 
 	public int v;

@@ -14,6 +14,8 @@ public class ChequeoConectividad : MonoBehaviour
 	
 	private int 						tEspera = 30;
 
+	public static string				direccionChequeo = "http://www.google.com";
+
 	private void Awake()
 	{
 		//Check if instance already exists
@@ -65,7 +67,7 @@ public class ChequeoConectividad : MonoBehaviour
 		try 
 		{
 			client = new System.Net.WebClient();
-			stream = client.OpenRead("http://www.google.com");
+			stream = client.OpenRead(direccionChequeo);
 			
 			return true;
 		}

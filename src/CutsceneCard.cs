@@ -133,7 +133,7 @@ public class CutsceneCard : MonoBehaviour
     {
             string cardNameCutscene = (string)CutscenesHandler.instance.CardsNames[cardName];
 
-        string equipoSuffix = (equipo == EquipoAoB.TeamA ? "A" : "B");
+        string equipoSuffix = (equipo == EquipoAoB.EquipoA ? "A" : "B");
 
         string sufixToUse = spriteSuffix.ContainsKey(cardNameCutscene) ? spriteSuffix[cardNameCutscene] : "_eq" + equipoSuffix;
 

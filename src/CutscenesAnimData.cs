@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using UtilsWidow;
-using UI.Cards;
+using Widow;
 
 
 public class CutscenesAnimData : MonoBehaviour

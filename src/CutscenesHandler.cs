@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using ResultadosDataNamespace;
-using UtilsWidow;
+using Widow;
 
 
 public class CutscenesHandler : MonoBehaviour

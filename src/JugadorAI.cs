@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using Widow;
 
 [System.Serializable]
 public class JugadorAI {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Widow;
 
 public class NivelCancha : MonoBehaviour {
 

@@ -1,0 +1,1 @@
+public enum EquipoAoB {EquipoA, EquipoB}

@@ -1,0 +1,2 @@
+// Estados del GameState; sus nombres son el primer campo de los mensajes online (GameState.reciboMensaje).
+public enum EstadoJuego {alServer, envioInfoPlyr, recibirJugadores, armarMesa, envioMazoPlyr, recibirMazos, repartirCartas, recibirCartas, primerTurno, cartelTuto, chequearTurno, jugarCartas, resultado, mostrarSuerte, recibirSuerte, cartelResultado, cerrarTuto, terminarPartida, esperaAReanudar}

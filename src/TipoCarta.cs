@@ -1,0 +1,1 @@
+public enum TipoCarta {isNormal, isEspecial, isSuerte, isComodin, isDoble, isAtaque, isDefensa}

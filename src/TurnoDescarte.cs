@@ -1,0 +1,1 @@
+public enum TurnoDescarte {ataque, amagueDefiende, defiende, resultado, retrucaAtaque, retrucaDefensa, nadie}

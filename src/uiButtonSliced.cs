@@ -1,0 +1,3 @@
+// Boton del juego con sprite estirable (tk2dSlicedSprite).
+public class uiButtonSliced : uiButton {
+}
