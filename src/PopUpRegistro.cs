@@ -1,28 +1,32 @@
 using System;
 using UnityEngine;
 
-// Cartel para ingresar con una cuenta: "Entrar" ingresa por el servicio de cuentas, "Cerrar" lo cierra.
+// Cartel de registro: "Registrarse" crea la cuenta por el servicio de cuentas y quedan adentro; popUpGen avisa que se
+// registro hasta que lo cierran con "Ok". "Cerrar" cierra el cartel sin registrarse.
 public class PopUpRegistro : MonoBehaviour {
 
 	public Action OnRegister;
 	public GameObject popUpGen;
-	public uiButtonSliced entrar;
+	public uiButtonSliced registrarse;
 	public uiButton cerrar;
+	public uiButton ok;
 
 	void Awake(){
-		entrar.buttonScript.uiItem.OnClick += () => {
-			popUpGen.SetActive(true);
-			LoginManager.LogIn((ok) => {
-				popUpGen.SetActive(false);
-				if(ok){
+		registrarse.buttonScript.uiItem.OnClick += () => {
+			LoginManager.LogIn((ingreso) => {
+				if(ingreso){
 					if(OnRegister != null){
 						OnRegister();
 					}
-					gameObject.SetActive(false);
+					popUpGen.SetActive(true);
 				}
 			});
 		};
 		cerrar.buttonScript.uiItem.OnClick += () => {
+			gameObject.SetActive(false);
+		};
+		ok.buttonScript.uiItem.OnClick += () => {
+			popUpGen.SetActive(false);
 			gameObject.SetActive(false);
 		};
 	}

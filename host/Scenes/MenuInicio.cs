@@ -46,10 +46,11 @@ public static partial class Scenes
         GameObject popUp = Obj("PopUpRegistro", null, null, false);
         PopUpRegistro registro = popUp.AddComponent<PopUpRegistro>();
         LangText("Titulo", popUp, "TextosLogIn_Registro");
-        registro.entrar = Button<uiButtonSliced>("Entrar", popUp, "TextosLogIn_LogIn");
+        registro.registrarse = Button<uiButtonSliced>("Registrarse", popUp, "TextosLogIn_Registrarse");
         registro.cerrar = Button<uiButton>("Cerrar", popUp, "Cancelar");
         registro.popUpGen = Obj("PopUpGen", popUp, null, false);
-        LangText("Conectando", registro.popUpGen, "TextosLogIn_Conectando");
+        LangText("Registrado", registro.popUpGen, "TextosLogIn_Registrado");
+        registro.ok = Button<uiButton>("Ok", registro.popUpGen, "Aceptar");
         input.popUpReg = registro;
     }
 }

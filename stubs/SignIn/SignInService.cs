@@ -37,7 +37,11 @@ public class SignInService
         else done(new SignInUser(LocalProfile), null);
     }
 
-    public void isSuscribed(string email, Action<bool> done) { done(false); }
+    public void isSuscribed(string email, Action<bool> done)
+    {
+        UnityEngine.Debug.Log("SignIn: is " + email + " subscribed? no");
+        done(false);
+    }
 
     public void getUrlImage(string email, Action<string, Exception> done) { done("http://localhost/avatars/" + email + ".png", null); }
 }
