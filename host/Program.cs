@@ -74,6 +74,7 @@ public static class Program
                 if (line == string.Empty || line.StartsWith("#")) continue;
                 Console.WriteLine("> " + line);
                 if (!Execute(line) || UnityEngine.Application.QuitRequested) break;
+                while (Engine.LoadedInLastFrame) Engine.Frame();
             }
             Engine.Broadcast("OnApplicationQuit");
             return 0;

@@ -41,9 +41,18 @@ public static class Show
     public static bool Tappable(GameObject g)
     {
         foreach (Collider c in g.GetComponents<Collider>())
-            if (c.enabled && g.layer != 2) return true;
+            if (c.enabled && !c.isTrigger && g.layer != 2) return true;
         UnityEngine.UI.Button b = g.GetComponent<UnityEngine.UI.Button>();
         return b != null && b.enabled && b.interactable;
+    }
+
+    /// <summary>A 2D Toolkit piece is on the screen when the main camera sees its place.</summary>
+    static bool OnScreen(GameObject g)
+    {
+        Camera c = Camera.main;
+        if (c == null || g.transform is RectTransform || (g.GetComponent<tk2dBaseSprite>() == null && g.GetComponent<tk2dTextMesh>() == null)) return true;
+        Vector3 p = c.WorldToScreenPoint(g.transform.position);
+        return p.x > -1 && p.x < Screen.width + 1 && p.y > -1 && p.y < Screen.height + 1;
     }
 
     public static void Print()
@@ -51,15 +60,18 @@ public static class Show
         Console.WriteLine("[" + Application.loadedLevelName + "]");
         foreach (GameObject g in Active())
         {
+            if (!OnScreen(g)) continue;
             string text = TextOf(g);
             bool tap = Tappable(g);
-            if (text == string.Empty && !tap) continue;
-            string line = "  " + PathOf(g);
             tk2dBaseSprite s = g.GetComponent<tk2dBaseSprite>();
-            if (s != null && Visible(s) && s.CurrentSprite.name != string.Empty) line += " [" + s.CurrentSprite.name + "]";
+            string sprite = s != null && Visible(s) ? s.CurrentSprite.name : string.Empty;
+            if (text == string.Empty && !tap && sprite == string.Empty) continue;
+            string line = "  " + PathOf(g);
+            if (sprite != string.Empty) line += " [" + sprite + "]";
             if (text != string.Empty) line += " \"" + text.Replace("\n", " ") + "\"";
             if (tap) line += " *";
             Console.WriteLine(line);
         }
+        Console.WriteLine();
     }
 }

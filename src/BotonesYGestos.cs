@@ -38,6 +38,13 @@ public class BotonesYGestos : MonoBehaviour {
 		if(Input.GetButtonDown("Fire1")){
 			initTouchPos = Camera.main.ScreenToWorldPoint( Input.mousePosition );
 		}
+
+		RaycastHit hit;
+		if(Input.GetButtonDown("Fire1") && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100)){
+			setBtnTocado(hit.transform.name, hit.transform.tag);
+		}else if(Input.GetButtonUp("Fire1") && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100)){
+			setBtnTocadoUp(hit.transform.name, hit.transform.tag);
+		}
 		
 		if(Input.GetButtonUp("Fire1") && !popUp.GetComponent<Renderer>().enabled){
 			Vector3 finalTouchPos = Camera.main.ScreenToWorldPoint( Input.mousePosition );
@@ -125,6 +132,7 @@ public class BotonesYGestos : MonoBehaviour {
 			for(int i = 0; i < niveles.Length; i++){
 				if(niveles[i].transform.name == nm){
 					nivelElegido = i;
+					popUp.setPopUp(i, niveles[i], numTorneo);
 					GetCurrentBandera().enabled = false;
 					DesActivarFlechas();
 					botones[2].setEnabled(true);

@@ -97,9 +97,10 @@ public class CartaTrigger : MonoBehaviour {
 		thisCarta.setVisible(false);
 	}
 
+	//Las flechas salen hacia arriba de la carta: A y B al centro, C y D a los costados
 	public void centraFlechasAyB(){
 		flechas[0].transform.localPosition = new Vector3(0, distanciaFlecha, 0);
-		flechas[1].transform.localPosition = new Vector3(0, -distanciaFlecha, 0);
+		flechas[1].transform.localPosition = new Vector3(0, distanciaFlecha * 2, 0);
 	}
 
 	public void resetFlechasActivas(){
@@ -125,8 +126,8 @@ public class CartaTrigger : MonoBehaviour {
 
 	public void setFlechasPositions(){
 		centraFlechasAyB();
-		flechas[2].transform.localPosition = new Vector3(-espacio, 0, 0);
-		flechas[3].transform.localPosition = new Vector3(espacio, 0, 0);
+		flechas[2].transform.localPosition = new Vector3(-espacio, distanciaFlecha * 1.5f, 0);
+		flechas[3].transform.localPosition = new Vector3(espacio, distanciaFlecha * 1.5f, 0);
 	}
 
 	//El comodin juega sus cuatro formas: las de ataque o las de defensa

@@ -4,6 +4,7 @@ using UnityEngine;
 public class ResultadoScreen : MonoBehaviour {
 
 	public tk2dTextMesh texto;
+	public GameObject[] conFrase = new GameObject[0];
 	private string frase = string.Empty;
 
 	public void Hide(bool isHidden){
@@ -28,5 +29,8 @@ public class ResultadoScreen : MonoBehaviour {
 	public void setFraseResultado(string st){
 		frase = st;
 		GetComponent<Renderer>().enabled = frase != string.Empty;
+		foreach(GameObject g in conFrase){
+			g.SetActive(frase != string.Empty);
+		}
 	}
 }

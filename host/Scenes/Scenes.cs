@@ -12,11 +12,11 @@ public static partial class Scenes
         LayerMask.Names[9] = "ActionCollider";
         LayerMask.Names[11] = "Escenario";
         Add("MenuInicio", MenuInicio);
-        Add("ModoHistoria", () => { });
-        Add("Vestuario", () => { });
+        Add("ModoHistoria", ModoHistoria);
+        Add("Vestuario", Vestuario);
         Add("Store", () => { });
-        Add(MenuOnOffline.MainGameSceneName, () => { });
-        Add("Cutscenes", () => { });
+        Add(MenuOnOffline.MainGameSceneName, Juego);
+        Add("Cutscenes", Cutscenes);
     }
 
     static void Add(string name, System.Action build)

@@ -23,6 +23,9 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static int frame;
 
+        /// <summary>True when the last frame ended by loading a scene (its objects have not run Start yet).</summary>
+        public static bool LoadedInLastFrame { get; private set; }
+
         /// <summary>The scenes in build order, and what builds each one (the host's scene builders).</summary>
         public static readonly List<string> Scenes = new List<string>();
         public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>();
@@ -296,6 +299,7 @@ namespace UnityEngine
             foreach (KeyValuePair<float, Object> d in destroys.ToArray())
                 if (d.Key <= Time.time + 1e-5f) { destroys.Remove(d); DestroyNow(d.Value); }
 
+            LoadedInLastFrame = loads.Count > 0;
             while (loads.Count > 0)
             {
                 KeyValuePair<string, bool> l = loads[0];
