@@ -88,7 +88,8 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider> all = new List<Collider>();
-            List<Collider> movers = new List<Collider>();
+            List<Bounds> bounds = new List<Bounds>();
+            List<int> movers = new List<int>();
             foreach (Component c in Engine.AllComponents(false))
             {
                 if (c is Animator a && a.enabled) a.Advance();
@@ -97,21 +98,23 @@ namespace UnityEngine
                     rb.transform.position += rb.velocity * Time.deltaTime;
                     rb.velocity = rb.velocity * (1f / (1f + rb.drag * Time.deltaTime));
                 }
+            }
+            foreach (Component c in Engine.AllComponents(false))
                 if (c is Collider col && col.enabled)
                 {
+                    if (col.GetComponent<Rigidbody>() != null || col.GetComponent<Animator>() != null) movers.Add(all.Count);
                     all.Add(col);
-                    if (col.GetComponent<Rigidbody>() != null || col.GetComponent<Animator>() != null) movers.Add(col);
+                    bounds.Add(col.WorldBounds);
                 }
-            }
             HashSet<long> now = new HashSet<long>();
-            foreach (Collider m in movers)
-                foreach (Collider o in all)
+            foreach (int m in movers)
+                for (int o = 0; o < all.Count; o++)
                 {
-                    if (o == m || o.gameObject == m.gameObject || !m.WorldBounds.Intersects(o.WorldBounds)) continue;
-                    long key = PairKey(m, o);
+                    if (o == m || all[o].gameObject == all[m].gameObject || !bounds[m].Intersects(bounds[o])) continue;
+                    long key = PairKey(all[m], all[o]);
                     if (!now.Add(key) || touching.Contains(key)) continue;
-                    Contact(m, o);
-                    Contact(o, m);
+                    Contact(all[m], all[o]);
+                    Contact(all[o], all[m]);
                 }
             touching.Clear();
             touching.UnionWith(now);

@@ -26,20 +26,30 @@ namespace UnityEngine
         public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 
+        /// <summary>World position, rotation and scale, worked out once down the chain of parents.</summary>
+        void World(out Vector3 pos, out Quaternion rot, out Vector3 scl)
+        {
+            if (parentTr == null) { pos = localPos; rot = localRot; scl = localScl; return; }
+            parentTr.World(out pos, out rot, out scl);
+            pos = pos + rot * Vector3.Scale(scl, localPos);
+            rot = rot * localRot;
+            scl = Vector3.Scale(scl, localScl);
+        }
+
         public Vector3 lossyScale
         {
-            get { return parentTr == null ? localScl : Vector3.Scale(parentTr.lossyScale, localScl); }
+            get { Vector3 p, s; Quaternion r; World(out p, out r, out s); return s; }
         }
 
         public Vector3 position
         {
-            get { return parentTr == null ? localPos : parentTr.TransformPoint(localPos); }
+            get { Vector3 p, s; Quaternion r; World(out p, out r, out s); return p; }
             set { localPos = parentTr == null ? value : parentTr.InverseTransformPoint(value); }
         }
 
         public Quaternion rotation
         {
-            get { return parentTr == null ? localRot : parentTr.rotation * localRot; }
+            get { Vector3 p, s; Quaternion r; World(out p, out r, out s); return r; }
             set { localRot = parentTr == null ? value : Quaternion.Inverse(parentTr.rotation) * value; }
         }
 
@@ -52,12 +62,12 @@ namespace UnityEngine
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
 
-        internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-
         internal Vector3 InverseTransformPoint(Vector3 p)
         {
-            Vector3 s = lossyScale;
-            Vector3 v = Quaternion.Inverse(rotation) * (p - position);
+            Vector3 pos, s;
+            Quaternion rot;
+            World(out pos, out rot, out s);
+            Vector3 v = Quaternion.Inverse(rot) * (p - pos);
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
 

@@ -34,7 +34,7 @@ public class MenuTests
     {
         string salida = Jugar.Sesion(Jugar.NuevasPrefs(true), "click Online;show;click Registrarse;click Ok;show", "--profile Ana");
         Assert.Contains("PopUpRegistro/Registrarse", Jugar.Pantalla(salida, 0));
-        Assert.Contains("[Vestuario]", Jugar.Pantalla(salida, 1));
+        Assert.Contains("GoogleAnalytics: screen Vestuario (Online)", salida);
         string sinRed = Jugar.Sesion(Jugar.NuevasPrefs(true), "click Online;show", "--profile Ana --check-url http://127.0.0.1:9/");
         Assert.DoesNotContain("PopUpRegistro", Jugar.Pantalla(sinRed, 0));
         Assert.Contains("[MenuInicio]", Jugar.Pantalla(sinRed, 0));
