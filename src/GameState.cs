@@ -2194,7 +2194,7 @@ public class GameState : MonoBehaviour
                         aiPlayer.setForzarFaseJuego(0);
                     }
 
-                    if (aiPlayer.getJugoCartaHistoria())
+                    if (aiPlayer.getJugoCartaHistoria() && j.getEsAI())
                     {
                         j.setRemoveCartasMano(j.getCartasEnMano(0));
                         aiPlayer.removeCartasHistoria(c);// la saco de cartas del mazo

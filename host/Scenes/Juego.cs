@@ -424,6 +424,48 @@ public static partial class Scenes
         gs.escaleras = escaleras;
         dedo.estado = gs;
 
+        // Los botones del tutorial (saltear, opciones) y los de la camara de realidad aumentada.
+        GameObject canvas = UI("CanvasTutorial", root);
+        CanvasTexts textos = canvas.AddComponent<CanvasTexts>();
+        GameObject saltear = At(Obj("Saltear", root), 7, -3.5f);
+        saltear.AddComponent<MeshRenderer>();
+        Collider(saltear);
+        SkipButtonBehaviour skip = saltear.AddComponent<SkipButtonBehaviour>();
+        skip.gameState = gs;
+        skip.exitPopUp = UI("PopUpSaltear", canvas, false);
+        textos.Salir_Tuto_text = UIText("Titulo", skip.exitPopUp);
+        UnityEngine.UI.Button aceptar = UIButton("Aceptar", skip.exitPopUp);
+        textos.Aceptar_text = UIText("Text", aceptar.gameObject);
+        aceptar.onClick.AddListener(skip.AceptarSkip);
+        UnityEngine.UI.Button cancelar = UIButton("Cancelar", skip.exitPopUp);
+        textos.Cancelar_text = UIText("Text", cancelar.gameObject);
+        cancelar.onClick.AddListener(skip.CancelarSkip);
+        GameObject opcionesTuto = At(Obj("OpcionesTuto", root), -7, -3.5f);
+        opcionesTuto.AddComponent<MeshRenderer>();
+        Collider(opcionesTuto);
+        ConfigButtonBehavior config = opcionesTuto.AddComponent<ConfigButtonBehavior>();
+        config.isTutoButton = true;
+        config.inputManager = dedo;
+        config.gameState = gs;
+        GameObject panelRA = UI("PanelRA", canvas, false);
+        textos.CargandroRA_text = UIText("Cargando", panelRA);
+        ARButtonManager arManager = Obj("ARButtonManager", root).AddComponent<ARButtonManager>();
+        arManager.gameState = gs;
+        foreach (bool tuto in new[] { true, false })
+        {
+            GameObject ar = At(Obj(tuto ? "ARTuto" : "AR", root, null, false), 7, -2.5f);
+            ar.AddComponent<MeshRenderer>();
+            Collider(ar);
+            ARButtonBehaviour arb = ar.AddComponent<ARButtonBehaviour>();
+            arb.isTutoButton = tuto;
+            arb.gameState = gs;
+            arb.NormalCamera = cam3D;
+            arb.ARCamera = camAR;
+            arb.Marker = dedo.marker;
+            arb.ARPanel = panelRA;
+            if (tuto) arManager.ARTuto = ar; else arManager.ARGame = ar;
+        }
+
         GameObject estadios = Obj("StadiumLoader");
         StadiumLoader stadium = estadios.AddComponent<StadiumLoader>();
         stadium.SceneryRef = Obj("Scenery", Obj("Escenario"));

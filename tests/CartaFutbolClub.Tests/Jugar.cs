@@ -21,6 +21,13 @@ public static class Jugar
         return dir;
     }
 
+    /// <summary>Un texto de lang.json.</summary>
+    public static string Texto(string clave)
+    {
+        using (JsonDocument d = JsonDocument.Parse(File.ReadAllText(Path.Combine(CarpetaHost, "Resources", "Lang", "lang.json"))))
+            return d.RootElement.GetProperty("data").GetProperty(clave)[0].GetString();
+    }
+
     public static Dictionary<string, string> Prefs(string dir)
     {
         return JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Path.Combine(dir, "playerprefs.json")));

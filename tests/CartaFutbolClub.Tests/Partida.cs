@@ -33,24 +33,44 @@ public sealed class Partida : IDisposable
         return pantalla;
     }
 
+    /// <summary>Mira la pantalla cada segundo hasta que aparece lo que busca.</summary>
+    public List<string> Esperar(string patron, int segundos = 30)
+    {
+        for (int i = 0; i < segundos; i++)
+        {
+            List<string> pantalla = Ver();
+            if (Hay(pantalla, patron)) return pantalla;
+            Enviar("wait 1");
+        }
+        throw new TimeoutException("No aparecio " + patron + ":\n" + Salida);
+    }
+
     public static bool Hay(List<string> pantalla, string patron) { return pantalla.Any(l => Regex.IsMatch(l, patron)); }
+
+    static List<string> Mano(List<string> pantalla)
+    {
+        return pantalla.Select(l => Regex.Match(l, @"Mano/Lugar\d/(\d+) \[.*\*$")).Where(m => m.Success).Select(m => m.Groups[1].Value).ToList();
+    }
+
+    /// <summary>Toca la carta y, si tiene una flecha habilitada, la juega (la de abajo primero, si se pide).</summary>
+    bool JugarFlecha(string carta, bool abajoPrimero)
+    {
+        Enviar("click " + carta);
+        List<string> flechas = Ver().Where(l => Regex.IsMatch(l, "Lugar\\d/" + carta + "/Opcion[ABCD] .*\\*$")).Select(l => l.Trim().Split(' ')[0]).ToList();
+        if (flechas.Count == 0) return false;
+        string flecha = abajoPrimero ? flechas.OrderBy(f => !f.EndsWith("B")).First() : flechas.FirstOrDefault(f => !f.EndsWith("OpcionD")) ?? flechas[0];
+        Enviar("click " + flecha);
+        return true;
+    }
 
     /// <summary>Si es su turno, toca la carta mas fuerte que tenga una flecha habilitada y la juega; si no, espera.</summary>
     public bool JugarUnaCarta(List<string> pantalla)
     {
         if (!Hay(pantalla, "EquipoA/Turno/Flecha")) return false;
-        var cartas = pantalla.Select(l => Regex.Match(l, @"Mano/Lugar\d/(\d+) \[.*\*$")).Where(m => m.Success).Select(m => m.Groups[1].Value)
+        var cartas = Mano(pantalla)
             .OrderByDescending(c => pantalla.Select(l => Regex.Match(l, "Lugar\\d/" + c + "/Valor1 \"(\\d+)\"")).Where(m => m.Success).Select(m => int.Parse(m.Groups[1].Value)).DefaultIfEmpty(0).First())
             .ThenByDescending(c => c, System.StringComparer.Ordinal);
-        foreach (string c in cartas.ToList())
-        {
-            Enviar("click " + c);
-            List<string> flechas = Ver().Where(l => Regex.IsMatch(l, "Lugar\\d/" + c + "/Opcion[ABCD] .*\\*$")).Select(l => l.Trim().Split(' ')[0]).ToList();
-            if (flechas.Count == 0) continue;
-            Enviar("click " + (flechas.FirstOrDefault(f => !f.EndsWith("OpcionD")) ?? flechas[0]));
-            return true;
-        }
-        return false;
+        return cartas.ToList().Any(c => JugarFlecha(c, false));
     }
 
     /// <summary>Juega hasta que aparece el cartel final; devuelve esa pantalla.</summary>
@@ -61,10 +81,28 @@ public sealed class Partida : IDisposable
             List<string> pantalla = Ver();
             if (Hay(pantalla, @"Resultado/Volver \[.*\*$")) return pantalla;
             string suerte = pantalla.Select(l => Regex.Match(l, @"(Carrousel/Suerte\d+) .*\*$")).Where(m => m.Success).Select(m => m.Groups[1].Value).FirstOrDefault();
-            if (suerte != null) Enviar("click " + suerte);
+            if (suerte != null) { Enviar("click " + suerte); Enviar("wait 1"); }
             else if (!JugarUnaCarta(pantalla)) Enviar("wait 1");
         }
         throw new TimeoutException("El partido no termino:\n" + Salida);
+    }
+
+    /// <summary>Sigue el tutorial: acepta cada cartel, juega la carta que brilla por la flecha que se habilita
+    /// (la de abajo primero), toca la carta de retruque y una de suerte; devuelve la pantalla del cartel final.</summary>
+    public List<string> JugarTutorial()
+    {
+        for (int i = 0; i < 1000; i++)
+        {
+            List<string> pantalla = Ver();
+            if (Hay(pantalla, @"Resultado/Volver \[.*\*$")) return pantalla;
+            string suerte = pantalla.Select(l => Regex.Match(l, @"(Carrousel/Suerte\d+) .*\*$")).Where(m => m.Success).Select(m => m.Groups[1].Value).FirstOrDefault();
+            List<string> brillan = pantalla.Select(l => Regex.Match(l, @"Mano/Lugar\d/(\d+)/Glow")).Where(m => m.Success).Select(m => m.Groups[1].Value).ToList();
+            if (Hay(pantalla, @"OkTuto \[.*\*$")) Enviar("click OkTuto");
+            else if (suerte != null) { Enviar("click " + suerte); Enviar("wait 1"); }
+            else if (Hay(pantalla, @"CartaRetruca .*\*$")) Enviar("click CartaRetruca");
+            else if (!brillan.Any(c => JugarFlecha(c, true)) && !(Hay(pantalla, "EquipoA/Turno/Flecha") && Mano(pantalla).Any(c => JugarFlecha(c, true)))) Enviar("wait 1");
+        }
+        throw new TimeoutException("El tutorial no termino:\n" + Salida);
     }
 
     public static int Goles(List<string> pantalla, string equipo)

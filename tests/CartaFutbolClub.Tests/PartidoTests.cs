@@ -21,11 +21,12 @@ public class PartidoTests
     public void UnPartidoEnteroTerminaEnElCartelFinal()
     {
         string salida;
-        List<string> final = JugarNivelUno(Jugar.NuevasPrefs(true), 2, out salida);
+        List<string> final = JugarNivelUno(Jugar.NuevasPrefs(true), 8, out salida);
         Assert.Contains(final, l => l.Contains("Resultado/Volver/Text \"Continuar\""));
         Assert.Contains(final, l => l.Contains("Resultado/GolesA"));
         Assert.Contains("SUERTE", salida);
         Assert.Contains("Gol06", salida);
+        Assert.Contains("PateaPenal!", salida);
         Assert.Contains("COMIENZA SEGUNDO TIEMPO", salida);
         int lanzadas = salida.Split("\nLaunchCutscene\n").Length + salida.Split("PateaPenal!").Length - 2;
         Assert.True(lanzadas > 20 && salida.Split("\nCutsceneEnded\n").Length - 1 >= lanzadas);
