@@ -58,6 +58,12 @@ public static class Show
     public static void Print()
     {
         Console.WriteLine("[" + Application.loadedLevelName + "]");
+        List<string> camaras = new List<string>();
+        foreach (Camera c in UnityEngine.Object.FindObjectsOfType<Camera>())
+            if (c.enabled) camaras.Add(c.name);
+        if (camaras.Count > 0) Console.WriteLine("  cameras: " + string.Join(", ", camaras));
+        foreach (AudioManager am in UnityEngine.Object.FindObjectsOfType<AudioManager>())
+            if (am.sfxList.Count > 0) Console.WriteLine("  sound: " + (am.GetSfx(am.sfxList[0].name).mute ? "off" : "on"));
         foreach (GameObject g in Active())
         {
             if (!OnScreen(g)) continue;

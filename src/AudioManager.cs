@@ -749,6 +749,8 @@ public class AudioManager : MonoBehaviour
 
 		this.ActivateSceneBgms(scene);
 
+		this.muted = PlayerPrefs.GetInt("SoundAndMusicIsMuted") == 1;
+
 	}
 
 
