@@ -71,6 +71,8 @@ public static class Show
             bool tap = Tappable(g);
             tk2dBaseSprite s = g.GetComponent<tk2dBaseSprite>();
             string sprite = s != null && Visible(s) ? s.CurrentSprite.name : string.Empty;
+            UnityEngine.UI.Image img = g.GetComponent<UnityEngine.UI.Image>();
+            if (img != null && img.enabled && img.sprite != null) sprite = img.sprite.name;
             if (text == string.Empty && !tap && sprite == string.Empty) continue;
             string line = "  " + PathOf(g);
             if (sprite != string.Empty) line += " [" + sprite + "]";

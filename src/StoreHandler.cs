@@ -5,13 +5,16 @@ using System.Globalization;
 using Soomla.Store;
 
 // Puente entre la tienda y Soomla: inicia Soomla con CfcStoreAssets, dice que packs se compraron, que cartas trae cada uno y los compra.
+// Velritia trae las especiales que el Mazo marca para la tienda ("YYY"); los otros packs, las de su nombre.
 public class StoreHandler : MonoBehaviour {
 
 	public static StoreHandler Instance;
 	public bool isSoomlaInitialized;
 
 	private static readonly Dictionary<Packs, CartasEspeciales[]> cartasPorPack = new Dictionary<Packs, CartasEspeciales[]> {
-		{Packs.VELRITIA, (CartasEspeciales[])Enum.GetValues(typeof(CartasEspeciales))},
+		{Packs.VELRITIA, new[] {CartasEspeciales.CARTA_ROJA, CartasEspeciales.CARTA_SUPER_DEFENSA, CartasEspeciales.CANITO, CartasEspeciales.ARQUERO_ADELANTADO_AMATEUR,
+			CartasEspeciales.ARQUERO_ADELANTADO_PRO, CartasEspeciales.DT_ESTUDIOSO, CartasEspeciales.AMAGUE, CartasEspeciales.CABEZAZO, CartasEspeciales.JUGADA_PARADA,
+			CartasEspeciales.PISADA, CartasEspeciales.FOUL_RAPIDO, CartasEspeciales.SOMBRERITO, CartasEspeciales.FAIR_PLAY}},
 		{Packs.ARBITRO_RIGUROSO_I, new[] {CartasEspeciales.CARTA_ROJA, CartasEspeciales.TARJETA_AMARILLA, CartasEspeciales.FOUL}},
 		{Packs.ARBITRO_RIGUROSO_II, new[] {CartasEspeciales.OFFISDE, CartasEspeciales.MANO, CartasEspeciales.SIGA_SIGA}},
 		{Packs.JOGO_BONITO_I, new[] {CartasEspeciales.SOMBRERITO, CartasEspeciales.CANITO}},

@@ -378,7 +378,7 @@ public class StoreManager : MonoBehaviour
 			card.GetComponent<Image> ().rectTransform.localScale = new Vector3 (1, 1, 1);
             card.GetComponent<Image>().rectTransform.localPosition = new Vector3(0, 150, 0);
 
-            card.GetComponent<Image>().sprite = packs[0].MainImage;
+            card.GetComponent<Image>().sprite = packs[(int)selectedPack].MainImage;
 			card.GetComponent<Button> ().enabled = false;
 			card.transform.FindChild ("Name").GetComponent<Text> ().text = "";
 		}

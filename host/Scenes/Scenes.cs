@@ -14,7 +14,7 @@ public static partial class Scenes
         Add("MenuInicio", MenuInicio);
         Add("ModoHistoria", ModoHistoria);
         Add("Vestuario", Vestuario);
-        Add("Store", () => { });
+        Add("Store", Store);
         Add(MenuOnOffline.MainGameSceneName, Juego);
         Add("Cutscenes", Cutscenes);
     }

@@ -35,9 +35,15 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        /// <summary>The folder that keeps the prefs file (the host's --prefs option).</summary>
-        public static string Folder = ".";
+        static string folder = ".";
         static Dictionary<string, string> data;
+
+        /// <summary>The folder that keeps the prefs file (the host's --prefs option).</summary>
+        public static string Folder
+        {
+            get { return folder; }
+            set { folder = value; data = null; }
+        }
 
         static string FilePath { get { return Path.Combine(Folder, "playerprefs.json"); } }
 
@@ -167,7 +173,11 @@ namespace UnityEngine
                 if (Pointer != null && Pointer.activeInHierarchy)
                 {
                     UI.Button b = Pointer.GetComponent<UI.Button>();
-                    if (b != null && b.enabled && b.interactable) b.onClick.Invoke();
+                    if (b != null && b.enabled && b.interactable)
+                    {
+                        try { b.onClick.Invoke(); }
+                        catch (Exception e) { Engine.LogException(e); }
+                    }
                 }
                 pressedOn = null;
             }

@@ -6,6 +6,7 @@ using Xunit;
 
 // Las reglas en que descansa el partido: el mazo, quien gana una jugada, que flechas se pueden jugar,
 // que juega la computadora, los turnos y el reloj, y las preferencias guardadas.
+[Collection("Motor")]
 public class ReglasTests
 {
     static readonly Mazo mazo = new Mazo();

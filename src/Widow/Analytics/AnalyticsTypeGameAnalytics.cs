@@ -130,7 +130,7 @@ namespace Widow.Analytics
             {
                 return false;
             }
-            GameAnalytics.NewBusinessEventGooglePlay(ab[DataType.Currency].ToString(), (int)ab[DataType.ItemCost] * 100, ab[DataType.ItemID].ToString(), ab[DataType.ItemID].ToString(), "", "", "");
+            GameAnalytics.NewBusinessEventGooglePlay(ab[DataType.Currency].ToString(), (int)(double.Parse(ab[DataType.ItemCost].ToString(), System.Globalization.CultureInfo.InvariantCulture) * 100), ab[DataType.ItemID].ToString(), ab[DataType.ItemID].ToString(), "", "", "");
             return true;
         }
 
