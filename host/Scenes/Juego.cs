@@ -194,7 +194,7 @@ public static partial class Scenes
         for (int i = 0; i < 8; i++)
         {
             car.tr[i] = Obj("Lugar" + i, car.playerCardsT.gameObject).transform;
-            car.ctr[i] = HandCard("Carta" + i, car.tr[i].gameObject);
+            car.ctr[i] = HandCard("Carta" + i, car.tr[i].gameObject, false);
             car.posCartasDT[i] = Obj("LugarRival" + i, car.dtCardsT.gameObject).transform;
             car.ctrDT[i] = HandCard("CartaRival" + i, car.posCartasDT[i].gameObject, false);
             GameObject suerte = Obj("Suerte" + i, carrouselGo, "Suerte");

@@ -12,6 +12,9 @@ public sealed class Partida : IDisposable
     readonly Process p;
     public readonly StringBuilder Salida = new StringBuilder();
 
+    /// <summary>El equipo de este jugador en la barra ("A", o "[AB]" online, donde puede tocarle cualquiera).</summary>
+    public string MiEquipo = "A";
+
     public Partida(string prefs, string opciones = "")
     {
         p = Jugar.Arrancar(prefs, opciones);
@@ -66,7 +69,7 @@ public sealed class Partida : IDisposable
     /// <summary>Si es su turno, toca la carta mas fuerte que tenga una flecha habilitada y la juega; si no, espera.</summary>
     public bool JugarUnaCarta(List<string> pantalla)
     {
-        if (!Hay(pantalla, "EquipoA/Turno/Flecha")) return false;
+        if (!Hay(pantalla, "Equipo" + MiEquipo + "/Turno/Flecha")) return false;
         var cartas = Mano(pantalla)
             .OrderByDescending(c => pantalla.Select(l => Regex.Match(l, "Lugar\\d/" + c + "/Valor1 \"(\\d+)\"")).Where(m => m.Success).Select(m => int.Parse(m.Groups[1].Value)).DefaultIfEmpty(0).First())
             .ThenByDescending(c => c, System.StringComparer.Ordinal);
