@@ -766,6 +766,10 @@ public class GameState : MonoBehaviour
         {
             jugadores.Clear();
         }
+        tYt = new TiemposYTurnos();
+        mazosArmados = 0;
+        manosArmadas = 0;
+        lugarEnList = 0;
     }
 
     void setConectar()
@@ -848,6 +852,7 @@ public class GameState : MonoBehaviour
             LoadingWheel.instance.setLoadingWheel(false);
 
             hintPopup.Hide();
+            escaleras.GetComponent<MeshRenderer>().enabled = false;
 
             foreach (string idTercio in RoomMenu.users)
             {

@@ -111,6 +111,7 @@ public static class RoomWrap
 				RoomMenu.users.AddRange(resto.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
 				break;
 			case "MSG":
+				Debug.Log("RoomWrap recibe: " + resto);
 				RoomMenu.message.Add(resto);
 				break;
 			case "PAUSE":
@@ -165,6 +166,7 @@ public static class RoomWrap
 		}
 		try
 		{
+			Debug.Log("RoomWrap envia: " + msg);
 			escritor.WriteLine("MSG " + msg);
 		}
 		catch (Exception)
