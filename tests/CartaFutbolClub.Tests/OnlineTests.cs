@@ -16,14 +16,17 @@ public class OnlineTests
             {
                 if (fin.ContainsKey(j)) continue;
                 List<string> pantalla = j.Ver();
-                if (Partida.Hay(pantalla, @"Resultado/Volver \[.*\*$")) { fin[j] = pantalla; continue; }
-                string suerte = pantalla.Select(l => System.Text.RegularExpressions.Regex.Match(l, @"(Carrousel/Suerte\d+) .*\*$")).Where(m => m.Success).Select(m => m.Groups[1].Value).FirstOrDefault();
-                if (suerte != null) { j.Enviar("click " + suerte); j.Enviar("wait 1"); }
-                else if (!j.JugarUnaCarta(pantalla)) j.Enviar("wait 1");
+                if (j.JugarUnPaso(pantalla)) fin[j] = pantalla;
             }
         string Cola(Partida j) { string t = j.Salida.ToString(); return t.Substring(Math.Max(0, t.Length - 6000)); }
         Assert.True(fin.Count == 2, "Ana:\n" + Cola(a) + "\nBeto:\n" + Cola(b));
         return fin;
+    }
+
+    /// <summary>Cada uno, por turnos, juega una carta si le toca o espera un segundo.</summary>
+    static void Rondas(int rondas, params Partida[] jugadores)
+    {
+        for (int i = 0; i < rondas; i++) foreach (Partida j in jugadores) if (!j.JugarUnaCarta(j.Ver())) j.Enviar("wait 1");
     }
 
     static string[] Marcador(List<string> final)
@@ -80,7 +83,7 @@ public class OnlineTests
         Partida ana = sala.Jugador("Ana", 1);
         Thread.Sleep(50);
         beto = sala.Jugador("Beto", 2);
-        for (int i = 0; i < 20; i++) foreach (Partida j in new[] { ana, beto }) if (!j.JugarUnaCarta(j.Ver())) j.Enviar("wait 1");
+        Rondas(20, ana, beto);
         beto.Dispose();
         Thread.Sleep(300);
         return ana;
@@ -124,7 +127,7 @@ public class OnlineTests
             Thread.Sleep(50);
             using (Partida beto = sala.Jugador("Beto", 2))
             {
-                for (int i = 0; i < 10; i++) foreach (Partida j in new[] { ana, beto }) if (!j.JugarUnaCarta(j.Ver())) j.Enviar("wait 1");
+                Rondas(10, ana, beto);
                 for (int i = 0; i < 30 && !ana.Ver().Any(l => l.Contains("Barra/Reloj/Texto")); i++) { ana.Enviar("wait 0.5"); beto.Enviar("wait 0.5"); beto.Ver(); }
                 string idAna = System.Text.RegularExpressions.Regex.Match(ana.Salida.ToString(), @"RoomWrap envia: alServer,(\d+)").Groups[1].Value;
                 sala.Cortar(idAna);
@@ -142,7 +145,7 @@ public class OnlineTests
                 beto.Enviar("wait 1");
                 beto.Ver();
                 Assert.Contains("ESTADO: pausado", beto.Salida.ToString());
-                for (int i = 0; i < 20; i++) foreach (Partida j in new[] { ana, beto }) if (!j.JugarUnaCarta(j.Ver())) j.Enviar("wait 1");
+                Rondas(20, ana, beto);
                 Assert.Contains("RoomWrap envia: NumeroSincro,", ana.Salida.ToString());
                 string trasSincro = beto.Salida.ToString().Split("RoomWrap recibe: NumeroSincro,")[1];
                 Assert.Contains("ESTADO: conectado", beto.Salida.ToString().Split("ESTADO: pausado")[1]);

@@ -76,16 +76,31 @@ public sealed class Partida : IDisposable
         return cartas.ToList().Any(c => JugarFlecha(c, false));
     }
 
+    const string CartelFinal = @"Resultado/Volver \[.*\*$";
+
+    /// <summary>La carta de suerte que se puede tocar, o null.</summary>
+    static string Suerte(List<string> pantalla)
+    {
+        return pantalla.Select(l => Regex.Match(l, @"(Carrousel/Suerte\d+) .*\*$")).Where(m => m.Success).Select(m => m.Groups[1].Value).FirstOrDefault();
+    }
+
+    /// <summary>Un paso del partido: toca la carta de suerte si la hay, si no juega una carta o espera; true si ya esta el cartel final.</summary>
+    public bool JugarUnPaso(List<string> pantalla)
+    {
+        if (Hay(pantalla, CartelFinal)) return true;
+        string suerte = Suerte(pantalla);
+        if (suerte != null) { Enviar("click " + suerte); Enviar("wait 1"); }
+        else if (!JugarUnaCarta(pantalla)) Enviar("wait 1");
+        return false;
+    }
+
     /// <summary>Juega hasta que aparece el cartel final; devuelve esa pantalla.</summary>
     public List<string> JugarHastaElFinal()
     {
         for (int i = 0; i < 3000; i++)
         {
             List<string> pantalla = Ver();
-            if (Hay(pantalla, @"Resultado/Volver \[.*\*$")) return pantalla;
-            string suerte = pantalla.Select(l => Regex.Match(l, @"(Carrousel/Suerte\d+) .*\*$")).Where(m => m.Success).Select(m => m.Groups[1].Value).FirstOrDefault();
-            if (suerte != null) { Enviar("click " + suerte); Enviar("wait 1"); }
-            else if (!JugarUnaCarta(pantalla)) Enviar("wait 1");
+            if (JugarUnPaso(pantalla)) return pantalla;
         }
         throw new TimeoutException("El partido no termino:\n" + Salida);
     }
@@ -97,8 +112,8 @@ public sealed class Partida : IDisposable
         for (int i = 0; i < 1000; i++)
         {
             List<string> pantalla = Ver();
-            if (Hay(pantalla, @"Resultado/Volver \[.*\*$")) return pantalla;
-            string suerte = pantalla.Select(l => Regex.Match(l, @"(Carrousel/Suerte\d+) .*\*$")).Where(m => m.Success).Select(m => m.Groups[1].Value).FirstOrDefault();
+            if (Hay(pantalla, CartelFinal)) return pantalla;
+            string suerte = Suerte(pantalla);
             List<string> brillan = pantalla.Select(l => Regex.Match(l, @"Mano/Lugar\d/(\d+)/Glow")).Where(m => m.Success).Select(m => m.Groups[1].Value).ToList();
             if (Hay(pantalla, @"OkTuto \[.*\*$")) Enviar("click OkTuto");
             else if (suerte != null) { Enviar("click " + suerte); Enviar("wait 1"); }
