@@ -28,12 +28,12 @@ public static partial class Scenes
 
     static void ModoHistoria()
     {
-        Camera("Main Camera", null, true);
         Obj("HistoriaManager").AddComponent<HistoriaManager>();
 
         GameObject mapa = Obj("Mapa");
+        GameObject camara = Camera("Main Camera", mapa, true).gameObject;
         BotonesYGestos gestos = mapa.AddComponent<BotonesYGestos>();
-        gestos.trsl = mapa.AddComponent<TrasladarXLerp>();
+        gestos.trsl = camara.AddComponent<TrasladarXLerp>();
         string[] torneos = { "Bronce", "Plata", "Oro" };
         gestos.torneos = new Transform[3];
         gestos.banderas = new Renderer[3];
@@ -63,13 +63,13 @@ public static partial class Scenes
         string[] botones = { "Anterior", "Siguiente", "Cerrar", "Jugar" };
         for (int i = 0; i < 4; i++)
         {
-            GameObject g = Obj(botones[i], mapa, "BotonHistoria");
+            GameObject g = Obj(botones[i], camara, "BotonHistoria");
             g.AddComponent<MeshRenderer>().enabled = i < 2;
             Collider(g).enabled = i < 2;
             gestos.botones[i] = g.AddComponent<BotonClasico>();
         }
 
-        GameObject pop = Obj("PopUpNiveles", null, null, false);
+        GameObject pop = Obj("PopUpNiveles", camara, null, false);
         pop.AddComponent<MeshRenderer>();
         PopUpNiveles popUp = pop.AddComponent<PopUpNiveles>();
         popUp.spJ = Sprite<tk2dSlicedSprite>("BanderaJugar", pop, "banderaJugar");
@@ -89,7 +89,7 @@ public static partial class Scenes
         popUp.currentCartas = popUp.cartaX1;
         gestos.popUp = popUp;
 
-        Button<uiButton>("Volver", null, "Volver", mapa, "salirDelJuego");
+        Button<uiButton>("Volver", camara, "Volver", mapa, "salirDelJuego");
     }
 
     static void Vestuario()

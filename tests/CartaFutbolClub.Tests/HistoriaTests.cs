@@ -8,7 +8,7 @@ public class HistoriaTests
     [Fact]
     public void ElMapaAbreElNivelUnoYLosOtrosTienenCandado()
     {
-        string salida = Jugar.Sesion(Jugar.NuevasPrefs(true), "click Historia;show;click Nivel1;show;click Cerrar;show;click Nivel1;click Jugar;show");
+        string salida = Jugar.Sesion(Jugar.NuevasPrefs(true), "click Historia;show;click Nivel1;show;click Cerrar;show;click Siguiente;wait 1;show;click Anterior;wait 1;show;click Nivel1;click Jugar;show");
         string mapa = Jugar.Pantalla(salida, 0);
         Assert.Contains("Mapa/Bronce/Nivel1 [nivel] *", mapa);
         Assert.Contains("Mapa/Bronce/Nivel2 [Candado]\n", mapa);
@@ -17,7 +17,13 @@ public class HistoriaTests
         Assert.Contains("PopUpNiveles/Historia \"Partido contra Los Potreros.", popUp);
         Assert.Contains("PopUpNiveles/Carta [paseAlto_eqA]", popUp);
         Assert.DoesNotContain("PopUpNiveles", Jugar.Pantalla(salida, 2));
-        Assert.Contains("[" + MenuOnOffline.MainGameSceneName + "]", Jugar.Pantalla(salida, 3));
+        string plata = Jugar.Pantalla(salida, 3);
+        Assert.Contains("Mapa/Plata/Nivel6 [Candado]", plata);
+        Assert.Contains("Main Camera/Anterior *", plata);
+        Assert.Contains("Main Camera/Volver [boton] *", plata);
+        Assert.DoesNotContain("Bronce", plata);
+        Assert.Contains("Mapa/Bronce/Nivel1 [nivel] *", Jugar.Pantalla(salida, 4));
+        Assert.Contains("[" + MenuOnOffline.MainGameSceneName + "]", Jugar.Pantalla(salida, 5));
         Assert.Contains("GoogleAnalytics: screen Vestuario", salida);
     }
 
