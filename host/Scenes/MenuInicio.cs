@@ -19,6 +19,16 @@ public static partial class Scenes
         deck.AddComponent<DontDestroy>();
         deck.AddComponent<MazoCartasPlayer>();
 
+        GameObject bar = Obj("LoginBar");
+        LoginBar login = bar.AddComponent<LoginBar>();
+        login.bandera = Sprite<tk2dSlicedSprite>("Bandera", bar, "bandera_login");
+        login.offlineSprite = Sprite<tk2dSprite>("Offline", bar, "offline");
+        login.bot = Button<uiButtonSliced>("LogInOut", bar, null);
+        login.img = Obj("Foto", bar);
+        login.img.AddComponent<MeshRenderer>().enabled = false;
+        login.nameText = Text("Nombre", bar);
+        login.vipSprite = Sprite<tk2dSprite>("Vip", bar, "vip");
+
         GameObject menu = Obj("InputMenu");
         InputMenu input = menu.AddComponent<InputMenu>();
         Set(input, "cam", cam.GetComponent<tk2dCamera>());
@@ -32,15 +42,6 @@ public static partial class Scenes
         input.buttonSoundOff = Button<uiButton>("SoundButtonOff", menu, null, menu, "SoundButtonOFF_OnClick").gameObject;
         input.buttonSoundOff.SetActive(false);
 
-        GameObject bar = Obj("LoginBar");
-        LoginBar login = bar.AddComponent<LoginBar>();
-        login.bandera = Sprite<tk2dSlicedSprite>("Bandera", bar, "bandera_login");
-        login.offlineSprite = Sprite<tk2dSprite>("Offline", bar, "offline");
-        login.bot = Button<uiButtonSliced>("LogInOut", bar, null);
-        login.img = Obj("Foto", bar);
-        login.img.AddComponent<MeshRenderer>().enabled = false;
-        login.nameText = Text("Nombre", bar);
-        login.vipSprite = Sprite<tk2dSprite>("Vip", bar, "vip");
         input.loginBar = login;
 
         GameObject popUp = Obj("PopUpRegistro", null, null, false);

@@ -65,12 +65,13 @@ public class MenuTests
     public void LaBarraMuestraAlUsuarioYSaleDeLaCuenta()
     {
         string prefs = Jugar.NuevasPrefs(true);
-        string salida = Jugar.Sesion(prefs, "click Online;click Registrarse;show;focus;click LogInOut;show", "--profile Ana");
+        string salida = Jugar.Sesion(prefs, "click Online;click Registrarse;show;focus;click Ok;wait 3;click Opciones;click Volver;click Volver;show;click LogInOut;show", "--profile Ana");
         string adentro = Jugar.Pantalla(salida, 0);
         Assert.Contains("LoginBar/Nombre \"Ana\"", adentro);
         Assert.Contains("\"Salir de la cuenta\"", adentro);
         Assert.Contains("SignIn: is ana@localhost subscribed? no", salida);
-        string afuera = Jugar.Pantalla(salida, 1);
+        Assert.Contains("LoginBar/Nombre \"Ana\"", Jugar.Pantalla(salida, 1));
+        string afuera = Jugar.Pantalla(salida, 2);
         Assert.DoesNotContain("\"Ana\"", afuera);
         Assert.Contains("\"Ingresar\"", afuera);
         Assert.False(Jugar.Prefs(prefs).ContainsKey("Suscribed"));
