@@ -306,7 +306,7 @@ public static partial class Scenes
         GameObject opc = Obj("Opc", escudoGo);
         opc.AddComponent<MeshRenderer>().enabled = false;
         rFinal.escudo.opc = opc.transform;
-        rFinal.optionsTitle = Text("Titulo", final, "", false);
+        rFinal.optionsTitle = LangText("Titulo", final, "OptionsText_OptTitleText");
         rFinal.optionsText = Text("Texto", final, "", false);
         rFinal.volver = Button<uiButtonSliced>("Volver", final, null);
         rFinal.posVolver = rFinal.volver.gameObject.AddComponent<Reubicar>();

@@ -29,6 +29,7 @@ public class ControlesTests
     {
         string salida = EnElPartido("key Escape;show;key Escape;show;click Opciones;show;click Cerrar;wait 1;show");
         Assert.Contains("Resultado/Escudo [escudoOpciones]", Jugar.Pantalla(salida, 0));
+        Assert.Contains("Resultado/Titulo \"" + Jugar.Texto("OptionsText_OptTitleText") + "\"", Jugar.Pantalla(salida, 0));
         Assert.DoesNotContain("Resultado/Escudo", Jugar.Pantalla(salida, 1));
         Assert.Contains("Resultado/Cerrar [boton] *", Jugar.Pantalla(salida, 2));
         Assert.DoesNotContain("Resultado/Escudo", Jugar.Pantalla(salida, 3));
@@ -53,7 +54,7 @@ public class ControlesTests
     [Fact]
     public void VolverPideConfirmarYDespuesSaleAlMenu()
     {
-        string salida = EnElPartido("key Escape;click Volver;show;click Volver;show");
+        string salida = EnElPartido("key Escape;click Cerrar;wait 1;click Opciones;click Volver;show;click Volver;show");
         Assert.Contains("Resultado/Texto \"" + Jugar.Texto("WannaLeave") + "\"", Jugar.Pantalla(salida, 0));
         Assert.Contains("[MenuInicio]", Jugar.Pantalla(salida, 1));
     }
