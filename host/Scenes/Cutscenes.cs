@@ -33,6 +33,7 @@ public static partial class Scenes
         State(a, "Shoot", 0, 1, "patearPelota");
         State(a, "Pase", 0, 1, "PassBall");
         foreach (string s in new[] { "Gambeta", "Barrida", "Intercepta", "Foul", "Simula", "Atajar", "Atajar2", "Atajar3" }) State(a, s, 0, 1);
+        a.States["Simula"].HandsBack = true;
         State(a, "Festeja", 0, 3);
         State(a, "Putea", 0, 3);
         a.Current = a.States["Idle"];

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Animator and AnimationCurve. An animator has the states its controller would
 // have, as the host configures them: the trigger or bool that enters each one, the forward speed it
-// carries (the stand-in for root motion), how long it lasts and the animation events it fires.
+// carries (the stand-in for root motion), how long it lasts and the animation events it fires. A
+// one-shot state that hands back, played over one that carries the player forward, returns to it.
 // Curves interpolate linearly between their keys.
 using System.Collections.Generic;
 
@@ -45,6 +46,7 @@ namespace UnityEngine
             public float ForwardSpeed;
             public float Length;
             public string Next;
+            public bool HandsBack;
             public readonly List<KeyValuePair<float, string>> Events = new List<KeyValuePair<float, string>>();
         }
 
@@ -53,6 +55,7 @@ namespace UnityEngine
         public string DefaultState = "Idle";
         public State Current;
         float stateTime;
+        State resume;
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public static int StringToHash(string name)
@@ -69,6 +72,7 @@ namespace UnityEngine
         {
             State s;
             if (!States.TryGetValue(state, out s)) return;
+            resume = s.HandsBack && Current != null && Current.ForwardSpeed > 0 ? Current : null;
             Current = s;
             stateTime = 0;
         }
@@ -99,7 +103,7 @@ namespace UnityEngine
             State s = Current;
             foreach (KeyValuePair<float, string> e in s.Events)
                 if (e.Key > before && e.Key <= stateTime) gameObject.SendMessage(e.Value);
-            if (Current == s && s.Length > 0 && stateTime >= s.Length) Enter(s.Next ?? DefaultState);
+            if (Current == s && s.Length > 0 && stateTime >= s.Length) Enter(s.Next ?? resume?.Name ?? DefaultState);
         }
     }
 }
