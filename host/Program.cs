@@ -100,7 +100,9 @@ public static class Program
                     Show.Print();
                     break;
                 case "wait":
-                    Frames(float.Parse(arg));
+                    float wait;
+                    if (!float.TryParse(arg, out wait)) { Console.WriteLine("wait SECONDS"); break; }
+                    Frames(wait);
                     break;
                 case "focus":
                     Engine.Broadcast("OnApplicationFocus", true);

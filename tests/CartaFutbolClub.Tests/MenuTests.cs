@@ -7,7 +7,9 @@ public class MenuTests
     [Fact]
     public void ElMenuAbreConLosTextosDeSusBotones()
     {
-        string pantalla = Jugar.Pantalla(Jugar.Sesion(Jugar.NuevasPrefs(), "show"), 0);
+        string salida = Jugar.Sesion(Jugar.NuevasPrefs(), "wait;wait dos;show");
+        Assert.Equal(2, salida.Split("\nwait SECONDS\n").Length - 1);
+        string pantalla = Jugar.Pantalla(salida, 0);
         Assert.Contains("[MenuInicio]", pantalla);
         foreach (string texto in new[] { "\"Modo Historia\"", "\"Online\"", "\"Tutorial\"", "\"Tienda\"" }) Assert.Contains(texto, pantalla);
     }
