@@ -71,6 +71,7 @@ public class OnlineTests
             ana.Enviar("wait 3");
             List<string> pantalla = ana.Ver();
             Assert.Contains("Multiplayer/FakePlayer", ana.Salida.ToString());
+            Assert.Contains("GameAnalytics: design FakePlayer:Busqueda TimeOut: SetFake Player\n", ana.Salida.ToString());
             string rival = pantalla.First(l => l.Contains("EquipoB/Nombre")).Split('"')[1];
             Assert.DoesNotContain(rival, new[] { "", "PC", "AI", "Tutorial", "Red Team" });
             Assert.Contains(ana.JugarHastaElFinal(), l => l.Contains("Resultado/Volver/Text \"Continuar\""));

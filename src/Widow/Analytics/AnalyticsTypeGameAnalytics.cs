@@ -60,7 +60,7 @@ namespace Widow.Analytics
                 return false;
             }
 
-            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start, ab[DataType.LevelName].ToString(), ParticularEvents.TutorialCompletedEvent, "", 0);
+            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, ab[DataType.LevelName].ToString(), ParticularEvents.TutorialCompletedEvent, "", 0);
             return true;
         }
 
@@ -130,7 +130,7 @@ namespace Widow.Analytics
             {
                 return false;
             }
-            GameAnalytics.NewBusinessEventGooglePlay(ab[DataType.Currency].ToString(), (int)(double.Parse(ab[DataType.ItemCost].ToString(), System.Globalization.CultureInfo.InvariantCulture) * 100), ab[DataType.ItemID].ToString(), ab[DataType.ItemID].ToString(), "", "", "");
+            GameAnalytics.NewBusinessEventGooglePlay(ab[DataType.Currency].ToString(), (int)(double.Parse(ab[DataType.ItemCost].ToString(), System.Globalization.CultureInfo.InvariantCulture) * 100), ab[DataType.ItemID].ToString(), ab[DataType.ItemName].ToString(), "", "", "");
             return true;
         }
 
@@ -218,7 +218,7 @@ namespace Widow.Analytics
         {
             if (data != null)
             {
-                GameAnalytics.NewDesignEvent(eventName + data);
+                GameAnalytics.NewDesignEvent(eventName + ":" + string.Join(":", data));
             }
             else
             {
