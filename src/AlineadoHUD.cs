@@ -30,11 +30,11 @@ public class AlineadoHUD : MonoBehaviour
         mIzq.position = new Vector3(margenIzq + offsetMargen, mIzq.position.y, mIzq.position.z);
         mDer.position = new Vector3(margenDer - offsetMargen, mDer.position.y, mDer.position.z);
 
-        float topMargin = Camera.main.ViewportToWorldPoint(new Vector3(0.0f, 0.0f, 0)).y;
-        float botMargin = Camera.main.ViewportToWorldPoint(new Vector3(0.0f, 1f, 0)).y;
+        float topMargin = Camera.main.ViewportToWorldPoint(new Vector3(0.0f, 1f, 0)).y;
+        float botMargin = Camera.main.ViewportToWorldPoint(new Vector3(0.0f, 0.0f, 0)).y;
 
-        mUp.position = new Vector3(margenIzq+ offsetMargen, topMargin + offsetMargen, mUp.position.z);
-        mDown.position = new Vector3(margenDer - offsetMargen, botMargin - offsetMargen, mDown.position.z);
+        mUp.position = new Vector3(margenIzq+ offsetMargen, topMargin - offsetMargen, mUp.position.z);
+        mDown.position = new Vector3(margenDer - offsetMargen, botMargin + offsetMargen, mDown.position.z);
 
 
     }

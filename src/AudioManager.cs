@@ -481,6 +481,8 @@ public class AudioManager : MonoBehaviour
 
 			Destroy(this.gameObject);
 
+			return;
+
 		}
 
 
@@ -755,15 +757,15 @@ public class AudioManager : MonoBehaviour
 
 
 
-	private void ModifyAudioVolume(Dictionary<string, AudioSource> dictionary, float newVolume)
+	private void ModifyAudioVolume(List<Audio> list, Func<string, AudioSource> getAudio, float newVolume)
 
 	{
 
-		foreach (KeyValuePair<string, AudioSource> kvp in dictionary)
+		foreach (Audio audio in list)
 
 		{
 
-			kvp.Value.volume *= newVolume / defaultVolume;
+			getAudio(audio.name).volume = audio.audioOptions.volume * newVolume / defaultVolume;
 
 		}
 
@@ -771,15 +773,15 @@ public class AudioManager : MonoBehaviour
 
 
 
-	private void ModifyAudioPitch(Dictionary<string, AudioSource> dictionary, float newPitch)
+	private void ModifyAudioPitch(List<Audio> list, Func<string, AudioSource> getAudio, float newPitch)
 
 	{
 
-		foreach (KeyValuePair<string, AudioSource> kvp in dictionary)
+		foreach (Audio audio in list)
 
 		{
 
-			kvp.Value.pitch *= newPitch / defaultPitch;
+			getAudio(audio.name).pitch = audio.audioOptions.pitch * newPitch / defaultPitch;
 
 		}
 
@@ -1279,9 +1281,9 @@ public class AudioManager : MonoBehaviour
 
 	{
 
-		this.ModifyAudioVolume(this._sfxDictionary, newVolume);
+		this.ModifyAudioVolume(this.sfxList, this.GetSfx, newVolume * this._sfxVolume);
 
-		this.ModifyAudioVolume(this._bgmDictionary, newVolume);
+		this.ModifyAudioVolume(this.bgmList, this.GetBgm, newVolume * this._bgmVolume);
 
 		
 
@@ -1301,9 +1303,9 @@ public class AudioManager : MonoBehaviour
 
 	{
 
-		this.ModifyAudioPitch(this._sfxDictionary, newPitch);
+		this.ModifyAudioPitch(this.sfxList, this.GetSfx, newPitch * this._sfxPitch);
 
-		this.ModifyAudioPitch(this._bgmDictionary, newPitch);
+		this.ModifyAudioPitch(this.bgmList, this.GetBgm, newPitch * this._bgmPitch);
 
 		
 
@@ -1331,6 +1333,8 @@ public class AudioManager : MonoBehaviour
 
 		}
 
+		this.MuteAllSfx();
+
 	}
 
 
@@ -1347,6 +1351,8 @@ public class AudioManager : MonoBehaviour
 
 		}
 
+		this.UnmuteAllSfx();
+
 	}
 
 
@@ -1355,7 +1361,7 @@ public class AudioManager : MonoBehaviour
 
 	{
 
-		this.ModifyAudioVolume(this._sfxDictionary, sfxNewVolume);
+		this.ModifyAudioVolume(this.sfxList, this.GetSfx, this._volume * sfxNewVolume);
 
 		
 
@@ -1375,7 +1381,7 @@ public class AudioManager : MonoBehaviour
 
 	{
 
-		this.ModifyAudioPitch(this._sfxDictionary, sfxNewPitch);
+		this.ModifyAudioPitch(this.sfxList, this.GetSfx, this._pitch * sfxNewPitch);
 
 		
 
@@ -1403,6 +1409,8 @@ public class AudioManager : MonoBehaviour
 
 		}
 
+		this.MuteAllBgm();
+
 	}
 
 
@@ -1419,6 +1427,8 @@ public class AudioManager : MonoBehaviour
 
 		}
 
+		this.UnmuteAllBgm();
+
 	}
 
 
@@ -1427,7 +1437,7 @@ public class AudioManager : MonoBehaviour
 
 	{
 
-		this.ModifyAudioVolume(this._bgmDictionary, bgmNewVolume);
+		this.ModifyAudioVolume(this.bgmList, this.GetBgm, this._volume * bgmNewVolume);
 
 
 
@@ -1447,7 +1457,7 @@ public class AudioManager : MonoBehaviour
 
 	{
 
-		this.ModifyAudioPitch(this._bgmDictionary, bgmNewPitch);
+		this.ModifyAudioPitch(this.bgmList, this.GetBgm, this._pitch * bgmNewPitch);
 
 		
 

@@ -42,8 +42,9 @@ public class BotonesYGestos : MonoBehaviour {
 		RaycastHit hit;
 		if(Input.GetButtonDown("Fire1") && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100)){
 			setBtnTocado(hit.transform.name, hit.transform.tag);
-		}else if(Input.GetButtonUp("Fire1") && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100)){
-			setBtnTocadoUp(hit.transform.name, hit.transform.tag);
+		}else if(Input.GetButtonUp("Fire1")){
+			bool encima = Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100);
+			setBtnTocadoUp(encima ? hit.transform.name : string.Empty, encima ? hit.transform.tag : string.Empty);
 		}
 		
 		if(Input.GetButtonUp("Fire1") && !popUp.GetComponent<Renderer>().enabled){

@@ -62,6 +62,7 @@ public class FotoContrario : MonoBehaviour {
 		Debug.Log(url);
 		
 		url.LoadImageIntoTexture(foto);
+		url.Dispose();
 		
 		BarraManager.instance.setFoto(foto, eq);
 		

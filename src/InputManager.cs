@@ -361,6 +361,7 @@ public class InputManager : MonoBehaviour
         Action buttonDelegate = null;
         for (int i = 0; i < uiButtonsSliced.Length; i++)
         {
+            buttonDelegate = null;
             switch (uiButtonsSliced[i].name)
             {
                 case "Buscar":
@@ -472,6 +473,7 @@ public class InputManager : MonoBehaviour
 
         for (int i = 0; i < toggleButtons.Length; i++)
         {
+            buttonDelegate = null;
             switch (toggleButtons[i].name)
             {
                 case "Opciones":

@@ -154,7 +154,10 @@ public class LoginBar : MonoBehaviour {
 		WWW www = new WWW(url);
 		LoginManager.userImgURL = url;
 		yield return www;
-		SetUserImage(www.texture);
+		if(string.IsNullOrEmpty(www.error)){
+			SetUserImage(www.texture);
+		}
+		www.Dispose();
 	}
 
 	void SetUserImage(Texture2D text){

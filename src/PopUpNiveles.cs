@@ -105,7 +105,7 @@ public class PopUpNiveles : MonoBehaviour {
 		Vector3 finalPos = carta.transform.localPosition;
 		float finalAngle = carta.transform.eulerAngles.z;
 		if(finalAngle > 180){
-			finalAngle = 360 - finalAngle;
+			finalAngle = finalAngle - 360;
 		}
 
 		carta.transform.localRotation = Quaternion.identity;

@@ -206,7 +206,7 @@ public class Resultado : MonoBehaviour
 			faceB.GetComponent<Renderer>().material.mainTexture = text;
 			faceB.GetComponent<Renderer>().enabled=true;
 			av2.GetComponent<Renderer>().enabled=false;
-			faceB.GetComponent<Renderer>().sortingOrder=av1.SortingOrder;
+			faceB.GetComponent<Renderer>().sortingOrder=av2.SortingOrder;
 		}
 		else
 		{

@@ -115,6 +115,7 @@ public class StoreManager : MonoBehaviour
 
             if (StoreHandler.Instance)
             {
+                Soomla.Store.StoreEvents.OnMarketItemsRefreshFinished -= OnRefreshFinish;
                 Soomla.Store.StoreEvents.OnMarketItemsRefreshFinished += OnRefreshFinish;
             }
             StartCoroutine (RefreshFinishTimer ());
@@ -136,7 +137,7 @@ public class StoreManager : MonoBehaviour
                 Restaurado_texto.text = WidowLang.GetText("No_Pudo_Restaurar");
                 StartCoroutine(WaitForLoadLevel());
             }
-            yield return new WaitForSeconds (0.03f);
+            yield return null;
         }
 
     }
@@ -151,6 +152,11 @@ public class StoreManager : MonoBehaviour
         Restaurado_texto.text = WidowLang.GetText("Exito_Restaurar");
         StartCoroutine(WaitForLoadLevel());
 
+    }
+
+    void OnDestroy()
+    {
+        Soomla.Store.StoreEvents.OnMarketItemsRefreshFinished -= OnRefreshFinish;
     }
 
     IEnumerator WaitForLoadLevel(){

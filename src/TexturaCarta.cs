@@ -38,8 +38,8 @@ public class TexturaCarta : MonoBehaviour
 			esp2 += "Spanish";
 
 			textNormAzul = Resources.Load(norm, typeof(Texture)) as Texture;
-			textEspAzul1 = Resources.Load(norm, typeof(Texture)) as Texture;
-			textEspAzul2 = Resources.Load(norm, typeof(Texture)) as Texture;
+			textEspAzul1 = Resources.Load(esp1, typeof(Texture)) as Texture;
+			textEspAzul2 = Resources.Load(esp2, typeof(Texture)) as Texture;
 		}
 		if (gameObject.tag == "Carta" || gameObject.tag == "CartaJugada" || gameObject.tag == "ResultadoScreen") {
 			if(gameObject.tag == "Carta" ){

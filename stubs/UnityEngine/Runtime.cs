@@ -218,13 +218,15 @@ namespace UnityEngine
     }
 
     /// <summary>The engine's web loader. Nothing is fetched from outside this machine: images are art,
-    /// and art is not rebuilt, so what arrives is a blank texture named after the address.</summary>
-    public class WWW
+    /// and art is not rebuilt, so what arrives, without error, is a blank texture named after the address.</summary>
+    public class WWW : IDisposable
     {
         public readonly string url;
         public WWW(string url) { this.url = url; }
+        public string error { get { return null; } }
         public Texture2D texture { get { return new Texture2D(1, 1) { name = url }; } }
         public void LoadImageIntoTexture(Texture2D tex) { tex.name = url; }
+        public void Dispose() { }
         public override string ToString() { return url; }
     }
 

@@ -25,6 +25,10 @@ public class HistoriaTests
         Assert.Contains("Mapa/Bronce/Nivel1 [nivel] *", Jugar.Pantalla(salida, 4));
         Assert.Contains("[" + MenuOnOffline.MainGameSceneName + "]", Jugar.Pantalla(salida, 5));
         Assert.Contains("GoogleAnalytics: screen Vestuario", salida);
+        // Una flecha soltada fuera de ella no queda tocada: la siguiente vez actua al soltarla.
+        string fuera = Jugar.Sesion(Jugar.NuevasPrefs(true), "click Historia;press Siguiente;release GrisBronce;press Siguiente;wait 1;show;release Siguiente;wait 1;show");
+        Assert.Contains("Mapa/Bronce/Nivel1 [nivel] *", Jugar.Pantalla(fuera, 0));
+        Assert.Contains("Mapa/Plata/Nivel6 [Candado]", Jugar.Pantalla(fuera, 1));
     }
 
     [Fact]
