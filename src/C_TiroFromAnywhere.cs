@@ -27,6 +27,7 @@ public class C_TiroFromAnywhere : Cutscene {
 		Arquero.r.CancelWaypointMoving ();
 
 		state = TiroAlArcoStates.BarsAppear;
+		OnceFXSFX = true;
 		Arquero.r.GO.transform.position = Arquero.FirstPos.transform.position;
 		Arquero.r.GO.transform.LookAt (Shooter.FirstPos.transform.position);
 		

@@ -180,6 +180,7 @@ public class Carrousel : MonoBehaviour {
             myPositionCartas[i].localPosition = new Vector3(anchoParcial * i - offsetCentro, 0, -0.3f * i);
         }
 
+        cartasDTClockTime = 9;
         cartasDTClock.SetActive (true);
 		cartasDTClockText.text = (int)cartasDTClockTime+"\"";
 

@@ -60,7 +60,7 @@ public class CutsceneRetrucaCard : MonoBehaviour
 
         while (prog < 1)
         {
-            transform.position = target - (direction * (1 - prog));
+            transform.position = target + (direction * (1 - prog));
             prog += .02f;
             yield return null;
         }
@@ -78,6 +78,6 @@ public class CutsceneRetrucaCard : MonoBehaviour
         gameObject.SetActive(false);
         showing = false;
 
-        FirstRetrucaCard.Launch(LastName, LastText, transform.position, Vector3.left);
+        (LeftSide ? FirstRetrucaCard : SecondRetrucaCard).Launch(LastName, LastText, transform.position, LeftSide ? Vector3.left : Vector3.right);
     }
 }

@@ -20,7 +20,7 @@ public class CutscenesBars : MonoBehaviour
         if(!appearing)
         {
             BarsProp.BarUp.rectTransform.sizeDelta = new Vector2(BarsProp.BarUp.rectTransform.sizeDelta.x, 0);
-            BarsProp.BarDown.rectTransform.sizeDelta = new Vector2(BarsProp.BarUp.rectTransform.sizeDelta.x, 0);
+            BarsProp.BarDown.rectTransform.sizeDelta = new Vector2(BarsProp.BarDown.rectTransform.sizeDelta.x, 0);
         }
         appearing = _appearing;
         TotalT = newTotalT > 0 ? newTotalT : BarsProp.BarsApperTime;
@@ -40,6 +40,6 @@ public class CutscenesBars : MonoBehaviour
         t += Time.unscaledDeltaTime;
 
         BarsProp.BarUp.rectTransform.sizeDelta = new Vector2(BarsProp.BarUp.rectTransform.sizeDelta.x, BarsProp.BarsCurve.Evaluate(t / TotalT) * Screen.height / 10);
-        BarsProp.BarDown.rectTransform.sizeDelta = new Vector2(BarsProp.BarUp.rectTransform.sizeDelta.x, BarsProp.BarsCurve.Evaluate(t / TotalT) * Screen.height / 10);
+        BarsProp.BarDown.rectTransform.sizeDelta = new Vector2(BarsProp.BarDown.rectTransform.sizeDelta.x, BarsProp.BarsCurve.Evaluate(t / TotalT) * Screen.height / 10);
     }
 }

@@ -176,7 +176,7 @@ public class GameState : MonoBehaviour
         habilitarModos = new HabilitarBotonesPlayer();
 
         if (PlayerPrefs.GetString("OfflineNextScene").Equals("ModoHistoria")
-            && (!PlayerPrefs.GetString("TutoRealizado").Equals(string.Empty) || PlayerPrefs.GetString("TutoRealizado") != null))
+            && (!PlayerPrefs.GetString("TutoRealizado").Equals(string.Empty) && PlayerPrefs.GetString("TutoRealizado") != null))
         {
             showHint();
         }
@@ -1089,6 +1089,7 @@ public class GameState : MonoBehaviour
             //El problema aparentemente se produce porque en la secuencia de Awakes+Starts, el gameobject Dont Destroy todavía no ha anunciado qué dependencias disponibles.
             return;
         }
+        CancelInvoke("setEnvioMazoPlyr");
 
         MazoCartasPlayer mc = donde.GetComponent<MazoCartasPlayer>();
 
@@ -1505,7 +1506,6 @@ public class GameState : MonoBehaviour
             }
 
 
-            isIntroMostrado = true;
             Debug.Log(PlayerPrefs.GetInt("Suscribed").ToString());
             if (CheckForPlayTimes() > 2 &&
                 Heyzap.HZVideoAd.IsAvailable() && !OneTimeAd && PlayerPrefs.GetInt("Suscribed") != 1)
@@ -1513,6 +1513,7 @@ public class GameState : MonoBehaviour
                 Debug.LogError("Video Ad in screen");
                 ShowVideoAD();
             }
+            isIntroMostrado = true;
         }
     }
 
@@ -1524,7 +1525,7 @@ public class GameState : MonoBehaviour
             PlayerPrefs.Save();
         }
 
-        if (!isTutorial) {
+        if (!isTutorial && !isIntroMostrado) {
             aux = PlayerPrefs.GetInt("PartidasTotalesJugadas");
             PlayerPrefs.SetInt("PartidasTotalesJugadas", aux+1);
             PlayerPrefs.Save();
@@ -1558,6 +1559,10 @@ public class GameState : MonoBehaviour
 				else if(OnlineOffline.IsOnlineNow == false && OnlineOffline.getNivelH() == 0)
 				{
 					CartelExplicacionTuto.instance.mostrarIntroPractica();
+				}
+				else
+				{
+					SetState(EstadoJuego.primerTurno);
 				}
             }
             else
@@ -1898,7 +1903,7 @@ public class GameState : MonoBehaviour
                             }
                             else if (resultado.getCartaGanadora() != "Foul" && descartar != TurnoDescarte.retrucaAtaque && descartar != TurnoDescarte.retrucaDefensa && jb.getEnManoCount() > 0)
                             {
-                                int f = jb.getCartasEnMano(UnityEngine.Random.Range(0, jb.getEnManoCount() - 1));
+                                int f = jb.getCartasEnMano(UnityEngine.Random.Range(0, jb.getEnManoCount()));
                                 int opt = TAPADA;
                                 mensaje = EstadoJuego.jugarCartas + "," + jb.getIdPlyr() + "," + f + "," + opt;
 

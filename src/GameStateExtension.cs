@@ -162,7 +162,8 @@ public class GameStateExtension : MonoBehaviour
         AttackerTeam = Attacker == EquipoAoB.EquipoA ? TeamA : TeamB;
         DefenderTeam = Attacker == EquipoAoB.EquipoA ? TeamB : TeamA;
 
-        Cutscene.CutsceneType cutType = ConvertStringToCutsceneType(CartaStringID, out DebugSpecialSituation);
+        ConvertStringToCutsceneType(CartaStringID, out DebugSpecialSituation);
+        Cutscene.CutsceneType cutType = DebugCutsceneType;
 
         AttackerWin = _attackerWin;
 

@@ -170,6 +170,8 @@ public class JugadorAI {
 	public bool getMejorOpcion(string id, string idAtaca, string idDefiende){
 		
 		bool algunaJugada = false;
+		hasDef = false;
+		mejorDefensaFuerza = -1;
 		
 		if(!sancionado) {
 			

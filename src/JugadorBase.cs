@@ -41,7 +41,7 @@ public class JugadorBase {
 		idFcbk=fcbk;
 		idPlyr=id;
 		
-		soyAI = ai;
+		soyAI = soyAI || ai;
 		
 	}
 	

@@ -140,10 +140,10 @@ public class ManajerJugadores : MonoBehaviour {
 
 	public void setRedireccionarJ(string equipo, int f) {
 		TitularEquipoA.setCollider(false);
-		TitularEquipoA.setCollider(false);
+		TitularEquipoB.setCollider(false);
 
-		TitularEquipoA.setCollider(false);
-		TitularEquipoA.setCollider(false);
+		SuplenteEquipoA.setCollider(false);
+		SuplenteEquipoB.setCollider(false);
 
 		setjugadoresAnim("Corre");
 
@@ -525,12 +525,12 @@ public class ManajerJugadores : MonoBehaviour {
 					
 					TitularEquipoB.setAnimJugador1Tit("pegadaOK42");
 
+					ArqueroA.direccionSalta(setPatadayArquero(false), false);
+
 					if(patea == 1)
 						ArqueroA.setAnimJugador1Tit("atajadaEmbolsa");
 					else
 						ArqueroA.setAnimJugador1Tit("atajadaMirror");
-
-					ArqueroA.direccionSalta(setPatadayArquero(false), false);
 
 					setPasoPelota(TitularEquipoB.transform.position, ArqueroA.getLadoArco(patea));
 					
@@ -547,23 +547,23 @@ public class ManajerJugadores : MonoBehaviour {
 				if(eqAtacando == EquipoAoB.EquipoA.ToString()) {
 					TitularEquipoA.setAnimJugador1Tit("pegadaOK42");
 
+					ArqueroB.direccionSalta(setPatadayArquero(true), true);
+
 					if(patea == 1)
 						ArqueroB.setAnimJugador1Tit("atajadaEmbolsa");
 					else
 						ArqueroB.setAnimJugador1Tit("atajadaMirror");
 
-					ArqueroB.direccionSalta(setPatadayArquero(true), true);
-
 					setPasoPelota(TitularEquipoA.transform.position, ArqueroB.getLadoArco(patea));
 				}
 				else {
 					TitularEquipoB.setAnimJugador1Tit("pegadaOK42");
+					ArqueroA.direccionSalta(setPatadayArquero(true), true);
+
 					if(patea == 1)
 						ArqueroA.setAnimJugador1Tit("atajadaEmbolsa");
 					else
 						ArqueroA.setAnimJugador1Tit("atajadaMirror");
-
-					ArqueroA.direccionSalta(setPatadayArquero(true), true);
 					
 					setPasoPelota(TitularEquipoB.transform.position, ArqueroA.getLadoArco(patea));
 				}

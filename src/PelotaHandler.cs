@@ -137,7 +137,7 @@ public class PelotaHandler : MonoBehaviour {
                         AudioManager.instance.PlaySfx("GritoUh");
                         break;
                     case "Palo":
-                        PelotaRig.AddForce(-Vector3.right * 20 * resultDir + Vector3.up * 5 * resultDir, ForceMode.Impulse);
+                        PelotaRig.AddForce(-Vector3.right * 20 * resultDir + Vector3.up * 5, ForceMode.Impulse);
                         AudioManager.instance.PlaySfx("PelotaPalo");
                         AudioManager.instance.PlaySfx("GritoUh");
                         break;

@@ -276,15 +276,14 @@ public class ResultadoCartas
 	
 	public void getResultado()
 	{
+		//ANTES QUE NADA CHECKEA AMAGUE
+		if(amague)
+		{
+			chequeoAmague();
+		}
 		
 		if(normalAtaque != string.Empty)
 		{
-			//ANTES QUE NADA CHECKEA AMAGUE
-			if(amague)
-			{
-				chequeoAmague();
-			}
-			
 			//CHEQUEO LA PARTICIPACION DE DEFENSA
 			if(normalDefensa == string.Empty)
 			{

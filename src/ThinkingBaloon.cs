@@ -15,14 +15,14 @@ public class ThinkingBaloon : MonoBehaviour
         if (CutscenesHandler.instance.CardAnimationSuffix == string.Empty)
         {
             parentCards = GameStateExtension.instance.invertedCards ? PanelCarta01 : PanelCarta02;
-            gameObject.transform.localScale = GameStateExtension.instance.invertedCards ? new Vector3(+1, 0, +0) : new Vector3(-1, 0, +0);
+            gameObject.transform.localScale = GameStateExtension.instance.invertedCards ? new Vector3(+1, +1, +1) : new Vector3(-1, +1, +1);
 
 
         }
         else
         {
             parentCards = GameStateExtension.instance.invertedCards ? PanelCarta01_OtherSide : PanelCarta02_OtherSide;
-            gameObject.transform.localScale = GameStateExtension.instance.invertedCards ? new Vector3(+1, 0, +0) : new Vector3(-1, 0, +0);
+            gameObject.transform.localScale = GameStateExtension.instance.invertedCards ? new Vector3(+1, +1, +1) : new Vector3(-1, +1, +1);
         }
 
         RectTransform rect = parentCards.GetComponent<RectTransform>();

@@ -44,7 +44,7 @@ public class TrasladaCarta : MonoBehaviour
 	}
 
 	public void setEntrarCarta(bool b){
-		timer = 0f;
+		timer = b ? 0f : Time.time;
 		entrar = b;
 		adentro = !b;
 

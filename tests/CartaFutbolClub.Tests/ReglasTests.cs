@@ -95,6 +95,13 @@ public class ReglasTests
         r.setReciboDeDefensa("Barrida", 9, "isNormal", 3, "EquipoB");
         Assert.Equal("Pase", r.getCartaGanadora());
         Assert.Equal(0, r.getFuerzaEspecialAtaque());
+        // Tras el amague el atacante puede seguir con una especial: la defensa igual queda tapada.
+        ResultadoCartas sinNormal = new ResultadoCartas();
+        sinNormal.setReciboDeAtacante("Amague", 0, "isEspecial", 1, "EquipoA");
+        sinNormal.setReciboDeDefensa("Offside", 0, "isEspecial", 3, "EquipoB");
+        sinNormal.setReciboDeAtacante("Canio", 0, "isEspecial", 2, "EquipoA");
+        Assert.Equal("Canio", sinNormal.getCartaGanadora());
+        Assert.True(sinNormal.getIfGanaAtaque());
     }
 
     static bool Jugable(string forma, string tipo, bool ataco, string descarte, string situacion, int fase)
