@@ -342,7 +342,7 @@ public class GameState : MonoBehaviour
             timeWaiting = 0;
         }
 
-        if (conectados && OnlineOffline.isOnline() && RoomMenu.getUserCount() < 2)
+        if (conectados && OnlineOffline.isOnline() && RoomMenu.getUserCount() < TOTAL_JUGADORES)
         {
             setDesconectado();
         }
@@ -370,13 +370,13 @@ public class GameState : MonoBehaviour
             setMostrarCartelResultado();
         }
 
-        if (muestraDT && Time.time > timerDT + 8f)
+        if (muestraDT && Time.time > timerDT + TIME_SHOWING_DT)
         {
             jugaronDT(false);
             aiPlayer.setbloqueadoXDT(false);
         }
 
-        if (!isTutorial && retrucar && Time.time > timerRetruca + 8f)
+        if (!isTutorial && retrucar && Time.time > timerRetruca + RETRUQUE_TIME)
         {
             retrucar = false;
             foreach (JugadorBase jugador in jugadores)
@@ -826,7 +826,7 @@ public class GameState : MonoBehaviour
         }
 
 
-        if (RoomMenu.getUserCount() == 2 && !conectados)
+        if (RoomMenu.getUserCount() == TOTAL_JUGADORES && !conectados)
         {
             mensaje = EstadoJuego.alServer + "," + OnlineOffline.getID();
             envioMensaje(mensaje, true);
@@ -932,7 +932,7 @@ public class GameState : MonoBehaviour
             chequearMensajes();
         }
 
-        if (jugadores.Count == 2)
+        if (jugadores.Count == TOTAL_JUGADORES)
         {
             SetState(EstadoJuego.armarMesa);
         }
@@ -1194,7 +1194,7 @@ public class GameState : MonoBehaviour
             chequearMensajes();
         }
 
-        if (mazosArmados == 2)
+        if (mazosArmados == TOTAL_JUGADORES)
         {
             mazosArmados = 0;
             SetState(EstadoJuego.repartirCartas);
@@ -1472,7 +1472,7 @@ public class GameState : MonoBehaviour
             chequearMensajes();
         }
 
-        if (manosArmadas == 2)
+        if (manosArmadas == TOTAL_JUGADORES)
         {
             if (!isIntroMostrado)
             {
@@ -1804,7 +1804,7 @@ public class GameState : MonoBehaviour
 
     public bool chequearIfMiTurno()
     {
-        if (tYt.getOrdenJugadoresCount() == 2)
+        if (tYt.getOrdenJugadoresCount() == TOTAL_JUGADORES)
         {
             return ((OnlineOffline.getID() == tYt.getIDTurnoAtaca() && (descartar == TurnoDescarte.ataque || descartar == TurnoDescarte.retrucaAtaque)) ||
                 (OnlineOffline.getID() == tYt.getIDdefiende() && (descartar == TurnoDescarte.defiende || descartar == TurnoDescarte.retrucaDefensa)));
@@ -2495,7 +2495,7 @@ public class GameState : MonoBehaviour
             {
                 if (resultado.getCartaGanadora() == FormasJugadas.Siga.ToString())
                 {
-                    if (resultado.getIdJugada() != 3000)
+                    if (resultado.getIdJugada() != ResultadoCartas.PASE_O_GAMBETA)
                     {
                         fasesASumar = mazoReferencia.getAvanzaFases(resultado.getIdJugada());
                     }
@@ -3216,7 +3216,7 @@ public class GameState : MonoBehaviour
 
         if (j.getTieneAmarilla() || j.getTieneRoja() || j.getForzarTapada())
         {
-            if (opcion == 3)
+            if (opcion == TAPADA)
             {
                 r = true;
             }
@@ -3475,7 +3475,7 @@ public class GameState : MonoBehaviour
 
         if (GameStateExtension.instance)
         {
-            if ((ret > 0 && !isTutorial) || (isTutorial && (ret == 8 || ret == 9)))//8 y 9 corners
+            if ((ret > 0 && !isTutorial) || (isTutorial && (ret == SIGA_SIGA_1 || ret == SIGA_SIGA_2)))
             {
                 GameStateExtension.instance.SetCartaDeRetruque(ret);
             }
