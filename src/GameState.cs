@@ -908,16 +908,16 @@ public class GameState : MonoBehaviour
             return;
         }
 
-        bool bb = false;
+        bool existe = false;
         foreach (JugadorBase jb in jugadores)
         {
             if (jb.getIdPlyr() == ls[0])
             {
-                bb = true;
+                existe = true;
             }
         }
 
-        if (!bb)
+        if (!existe)
         {
             JugadorBase jb = new JugadorBase();
             jb.setJugador(ls[1], ls[0], ls[2], esYo, esAI, ls[5]);
@@ -2096,8 +2096,8 @@ public class GameState : MonoBehaviour
 
     void setReciboCartas(List<string> ls)
     {
-        _asd("setReciboCartas");
-        _asdl(ls);
+        LogDebug("setReciboCartas");
+        LogLista(ls);
         int cartaRecibida;
         if (ls.Count < 3 || !int.TryParse(ls[1], out cartaRecibida)
             || (cartaRecibida != TIMEOUT_FOR_CARD_REPLY && !esCartaValida(cartaRecibida)))
@@ -2369,7 +2369,7 @@ public class GameState : MonoBehaviour
 
     void turnoDescarte(int jugada, int opcion)
     {
-        _asd("turnoDescarte: " + jugada + ", " + opcion + " | decartar: " + descartar + ", " + estado, "TurnoDescarteCall");
+        LogDebug("turnoDescarte: " + jugada + ", " + opcion + " | decartar: " + descartar + ", " + estado, "TurnoDescarteCall");
         dedo.setSueltaTodasCartas();
         if (descartar == TurnoDescarte.ataque)
         {
@@ -2483,7 +2483,7 @@ public class GameState : MonoBehaviour
 
     void setResultado()
     {
-        _asd("SET RESULTADO");
+        LogDebug("SET RESULTADO");
         int fasesASumar = 0;
 
         bool esTirada = false;
@@ -2667,7 +2667,7 @@ public class GameState : MonoBehaviour
             resultado.ResetHand();
         }
 
-        _asd("WAINTING FOR CUTSCENE TO END " + waitingForCutsceneToEnd);
+        LogDebug("WAINTING FOR CUTSCENE TO END " + waitingForCutsceneToEnd);
     }
 
     IEnumerator SetScoreBoard()
@@ -3484,7 +3484,7 @@ public class GameState : MonoBehaviour
 
     public void setCruceJugadores(string nmbr)
     {
-        _asd("setCruceJugadores: " + nmbr);
+        LogDebug("setCruceJugadores: " + nmbr);
         sonidoOnOff.setSonidos(resultado.getCartaGanadora(), true);//Sonidos posible cruce
         charSelect.setJugadoresSeCruzan(resultado.getEquipoGanador(), nmbr);
         sonidoOnOff.setSonidos(resultado.getCartaGanadora(), true);
@@ -3492,7 +3492,7 @@ public class GameState : MonoBehaviour
 
     public void setSwitchTitulares(string eq)
     {
-        _asd("setSwitchTitulares: " + eq);
+        LogDebug("setSwitchTitulares: " + eq);
         charSelect.setTitularXEquipo(eq);
 
         charSelect.setJugadorConPelota(eq);
@@ -3501,13 +3501,13 @@ public class GameState : MonoBehaviour
 
     public void setGanaPelota(string eq)
     {
-        _asd("setGanaPelota: " + eq);
+        LogDebug("setGanaPelota: " + eq);
         charSelect.setJugadorConPelota(eq);//No hace nada si ya la tenía!
     }
 
     void setRedireccionarJugadores()
     {
-        _asd("setRedireccionarJugadores: ");
+        LogDebug("setRedireccionarJugadores: ");
         if (separador)
         {
             if (resultado.getCartaGanadora() != "Foul" && resultado.getCartaGanadora() != "Mano" && resultado.getCartaGanadora() != "Offside" && resultado.getCartaGanadora() != "FairPlay") //Ruido de separador... para que clickla el sonido de separador.
@@ -3530,7 +3530,7 @@ public class GameState : MonoBehaviour
 
     public void setUbicarJugadores(bool useCutscenes, bool instant = true)
     {
-        _asd("setUbicarJugadores: ");
+        LogDebug("setUbicarJugadores: ");
         PelotaHandler.instance.fase = GetFaseForCutscenes();
 
         if (tYt != null)
@@ -3704,7 +3704,7 @@ public class GameState : MonoBehaviour
 
     void SetState(EstadoJuego state)
     {
-        _asd(state, "State");
+        LogDebug(state, "State");
 
         //Execute on enter
         switch (state)
@@ -3760,7 +3760,7 @@ public class GameState : MonoBehaviour
 
     void SetTurnoDescarte(TurnoDescarte turnoDescarte)
     {
-        _asd(turnoDescarte, "TurnoDescarte");
+        LogDebug(turnoDescarte, "TurnoDescarte");
         //Execute on enter
         switch (turnoDescarte)
         {
@@ -3812,9 +3812,9 @@ public class GameState : MonoBehaviour
 
         var lastEquipo = currentEquipo;
 
-        _asd("currentEquipo: " + currentEquipo);
+        LogDebug("currentEquipo: " + currentEquipo);
         currentEquipo = QuienTieneTurno();
-        _asd("currentEquipo2: " + currentEquipo);
+        LogDebug("currentEquipo2: " + currentEquipo);
 
 
         if(resultado.getCartaGanadora() == "Intercepta" || resultado.getCartaGanadora() == "Offside")
@@ -3860,7 +3860,7 @@ public class GameState : MonoBehaviour
     }
 
 
-    public void _asd(object p, string type = "")
+    public void LogDebug(object p, string type = "")
     {
         if (DebuguerTallera.instance)
         {
@@ -3879,7 +3879,7 @@ public class GameState : MonoBehaviour
         return (Placement.Phases)resultado;
     }
 
-    public void _asdl(List<string> p)
+    public void LogLista(List<string> p)
     {
         var o = string.Empty;
         foreach (var item in p)

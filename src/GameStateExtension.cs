@@ -189,10 +189,10 @@ public class GameStateExtension : MonoBehaviour
         
         Cutscene.CutsceneType cutType;
         CutscenesAnimData.CutscenesData data;
-        Cutscene.SpecialSituations amgsitu;
+        Cutscene.SpecialSituations specialSituation;
         if (resultado.getCartaGanadora() != "Suerte")
         {
-            cutType = ConvertStringToCutsceneType(resultado.getCartaGanadora(), out amgsitu);
+            cutType = ConvertStringToCutsceneType(resultado.getCartaGanadora(), out specialSituation);
 
             data = CutscenesAnimData.instance.getDataBasedOnCartaStringID(
                     resultado.getCartaGanadora(),
@@ -204,7 +204,7 @@ public class GameStateExtension : MonoBehaviour
         }
         else
         {
-            cutType = ConvertStringToCutsceneType(resultado.getNormalAtaque(), out amgsitu);
+            cutType = ConvertStringToCutsceneType(resultado.getNormalAtaque(), out specialSituation);
 
             data = CutscenesAnimData.instance.getDataBasedOnCartaStringID(
                     resultado.getNormalAtaque(),
@@ -214,14 +214,14 @@ public class GameStateExtension : MonoBehaviour
                     phase
             );
 
-            amgsitu = Cutscene.SpecialSituations.LuckCards;
+            specialSituation = Cutscene.SpecialSituations.LuckCards;
         }
         
         AttackerWin = resultado.GetIfAttackerIsWinner();
 
         if (CutscenesHandler.instance)
         {            
-            CutscenesHandler.instance.Launch(this, data, phase, cutType, resultado, amgsitu, invertCards);
+            CutscenesHandler.instance.Launch(this, data, phase, cutType, resultado, specialSituation, invertCards);
             if (Carrousel.instance)
             {
                 Carrousel.instance.SetAnimGUIforCutscene(false);
@@ -419,10 +419,10 @@ public class GameStateExtension : MonoBehaviour
         CanRetrucateRightNow = false;
         Debug.Log("PateaPenal!!!!!!!!!");
         Cutscene.CutsceneType cutType = Cutscene.CutsceneType.Penalty;
-        Cutscene.SpecialSituations amgsitu = Cutscene.SpecialSituations.LuckCards;
+        Cutscene.SpecialSituations specialSituation = Cutscene.SpecialSituations.LuckCards;
         if (CutscenesHandler.instance)
         {
-            CutscenesHandler.instance.Launch(this, null, Placement.Phases.Phase01, cutType, null, amgsitu, false);
+            CutscenesHandler.instance.Launch(this, null, Placement.Phases.Phase01, cutType, null, specialSituation, false);
             if (Carrousel.instance)
             {
                 Carrousel.instance.SetAnimGUIforCutscene(false);
@@ -430,7 +430,7 @@ public class GameStateExtension : MonoBehaviour
         }
     }
 
-    public void _asd(object p)
+    public void LogDebug(object p)
     {
         Debug.Log("KIM " + p + "\n");
     }

@@ -10,14 +10,14 @@ public class HabilitarBotonesPlayer {
 	
 	public bool getChequearPrefExiste (string variable)
 	{
-		bool getchek = false;
+		bool existe = false;
 		string cadena = PlayerPrefs.GetString(variable);
 		if (!string.IsNullOrEmpty(cadena))
 		{
 			strSalvado = getDeserializarGuardados(cadena);
-			getchek = true;
+			existe = true;
 		}
-		return getchek;
+		return existe;
 	}
 	
 	public void setEscribirPreferencias(string nombreVariable, string mensaje)
@@ -28,11 +28,11 @@ public class HabilitarBotonesPlayer {
 	
 	private string getDeserializarGuardados(string d)
 	{
-		string tempNumero = string.Empty;
+		string texto = string.Empty;
 		if (d.StartsWith(prefijoTexto))
 		{
-			tempNumero = Encoding.UTF8.GetString(System.Convert.FromBase64String(d.Substring(prefijoTexto.Length)));
-			return tempNumero;
+			texto = Encoding.UTF8.GetString(System.Convert.FromBase64String(d.Substring(prefijoTexto.Length)));
+			return texto;
 		}
 		// Older saves hold a single serialized string record
 		using (BinaryReader br = new BinaryReader(new MemoryStream(System.Convert.FromBase64String(d)), Encoding.UTF8))
@@ -41,9 +41,9 @@ public class HabilitarBotonesPlayer {
 			if (br.ReadByte() != 6)
 				return null;
 			br.ReadInt32();
-			tempNumero = br.ReadString();
+			texto = br.ReadString();
 		}
-		return tempNumero;
+		return texto;
 	}
 
 	public string getStringPreferencias()

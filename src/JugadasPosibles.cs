@@ -225,8 +225,8 @@ public class JugadasPosibles{
 				}
 			}else if(turnoDescarte==TurnoDescarte.retrucaAtaque.ToString()){
 				if(FormasJugadas.Siga.ToString()==j){
-					int whoIs= GameState.instance.tYt.getFase();
-					if(situacion ==FormasJugadas.Offside.ToString()||(situacion ==FormasJugadas.Foul.ToString())&&(whoIs<3)){
+					int faseActual= GameState.instance.tYt.getFase();
+					if(situacion ==FormasJugadas.Offside.ToString()||(situacion ==FormasJugadas.Foul.ToString())&&(faseActual<3)){
 						b=true;
 					}
 				}else if(j==FormasJugadas.Mano.ToString()){
