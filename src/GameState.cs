@@ -942,8 +942,6 @@ public class GameState : MonoBehaviour
     {
         BarraManager.instance.setActualizarScore(OnlineOffline.getScoreA(), OnlineOffline.getScoreB());
 
-        int suma = 0;
-
         if(!OnlineOffline.isOnline())
         {
             foreach (JugadorBase j in jugadores)
@@ -983,7 +981,7 @@ public class GameState : MonoBehaviour
 
                     if (jugadores[j].getIdPlyr() == tYt.getIDOrdenado(i))
                     {
-                        jugadores[j].setTeam(getTeamName(i + suma));
+                        jugadores[j].setTeam(getTeamName(i));
 
                         if (jugadores[lugarEnList].getIdPlyr() == jugadores[j].getIdPlyr())
                         {
@@ -2541,11 +2539,11 @@ public class GameState : MonoBehaviour
                     tYt.setResetFaseAUno();
                     separador = true;
 
-                    fasesASumar = (0);
+                    fasesASumar = 0;
                 }
                 else
                 {
-                    fasesASumar = (0);
+                    fasesASumar = 0;
 
                     if (tYt.getFase() > 3)
                     {
@@ -2558,13 +2556,13 @@ public class GameState : MonoBehaviour
             {
                 tYt.setResetFaseAUno();
                 separador = true;
-                fasesASumar = (0);
+                fasesASumar = 0;
 
                 //suma ninguna
             }
             else
             {
-                fasesASumar = (1);
+                fasesASumar = 1;
             }
 
             tYt.setSumaFase(fasesASumar);
@@ -3270,9 +3268,7 @@ public class GameState : MonoBehaviour
 
     public bool getIfAgarrables()
     {
-        bool r = true;
-
-        return r;
+        return true;
     }
 
     public string getFormaFlecha(int jugada, int opcion)

@@ -261,14 +261,11 @@ public class Mazo {
 	}
 	//--------------------------BUSCO POR ID ------------------------
 	public int getIdCarta(int numeroEnMazo){
-		int idcarta = 0;
-		idcarta = listaCartas [numeroEnMazo].getIdCarta ();
-		return idcarta;
+		return listaCartas [numeroEnMazo].getIdCarta ();
 	}
 	//--------------------------BUSCO POR ID ------------------------
 	public CartaBase getCarta(int numeroEnMazo){
-		CartaBase carta = listaCartas [numeroEnMazo];
-		return carta;
+		return listaCartas [numeroEnMazo];
 	}
 	//--------------------------BUSCO EL TIPO DE CARTA POR ID
 	public string getTipoCarta(int id){

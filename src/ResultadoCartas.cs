@@ -237,9 +237,8 @@ public class ResultadoCartas
 	}
 
 	public int getFuerzaAtaque()
-	{int f=0;
-		f = fuerzaAtaque + fuerzaAtaqueEspecial;
-		return f;
+	{
+		return fuerzaAtaque + fuerzaAtaqueEspecial;
 	}
 	
 	
