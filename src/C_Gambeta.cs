@@ -73,8 +73,6 @@ public class C_Gambeta : Cutscene
 
 
 
-        float dist1 = Vector3.Distance(Defender01.r.transform.position, Defender01.SecondPos.transform.position);
-        float dist2 = Vector3.Distance(Attacker01.r.transform.position, Attacker01.SecondPos.transform.position);
         if (!UseZoom)
         {
             WaitToEndCutscene = 0.8f;
@@ -302,13 +300,13 @@ float timeInBullet = bulletTime.TimeInBullet;
                 {
                     Time.timeScale = bulletTime.Timecurve.Evaluate(bulletTime.t / bulletTime.TimeInBullet);
 
-                    defender.GO.transform.transform.position += defender.GO.transform.forward * (Time.deltaTime * BarridaVelocity);
+                    defender.GO.transform.position += defender.GO.transform.forward * (Time.deltaTime * BarridaVelocity);
                 }
                 else
                 {
                     Time.timeScale = 1f;
 
-                    defender.GO.transform.transform.position += defender.GO.transform.forward * (Time.deltaTime * BarridaVelocity / 3f);
+                    defender.GO.transform.position += defender.GO.transform.forward * (Time.deltaTime * BarridaVelocity / 3f);
 
                     timeInBullet = 1f;  //Hak
 

@@ -273,13 +273,13 @@ public class C_Pase : Cutscene
                 {
                     Time.timeScale = bulletTime.Timecurve.Evaluate(bulletTime.t / bulletTime.TimeInBullet);
 
-                    defender.GO.transform.transform.position += defender.GO.transform.forward * (Time.deltaTime * BarridaVelocity);
+                    defender.GO.transform.position += defender.GO.transform.forward * (Time.deltaTime * BarridaVelocity);
                 }
                 else
                 {
                     Time.timeScale = 1f;
 
-                    defender.GO.transform.transform.position += defender.GO.transform.forward * (Time.deltaTime * BarridaVelocity);
+                    defender.GO.transform.position += defender.GO.transform.forward * (Time.deltaTime * BarridaVelocity);
 
                     timeInBullet = 0.8f;    // Hak
 

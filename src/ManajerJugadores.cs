@@ -38,10 +38,10 @@ public class ManajerJugadores : MonoBehaviour {
 		private setAnimaciones SuplenteEquipoA = new   setAnimaciones();
 	private setAnimaciones SuplenteEquipoB = new   setAnimaciones();
 
-	public setAnimaciones Alnodor1;
-	public setAnimaciones Alnodor2;
-	public setAnimaciones Evrinix1;
-	public setAnimaciones Evrinix2;
+	public setAnimaciones JugadorEquipoA1;
+	public setAnimaciones JugadorEquipoA2;
+	public setAnimaciones JugadorEquipoB1;
+	public setAnimaciones JugadorEquipoB2;
 
 	public AnimArquero ArqueroA;
 	public AnimArquero ArqueroB;
@@ -53,14 +53,13 @@ public class ManajerJugadores : MonoBehaviour {
 
 	private string[] jugadasQuietas = new string[3]{"Pase", "Tiro", "Atajada"};
 	
-	private static Dictionary<string, int> ej;
 
 	void Awake() {
-		TitularEquipoA = Alnodor1;
-		SuplenteEquipoA = Alnodor2;
+		TitularEquipoA = JugadorEquipoA1;
+		SuplenteEquipoA = JugadorEquipoA2;
 
-		TitularEquipoB = Evrinix1;
-		SuplenteEquipoB = Evrinix2;
+		TitularEquipoB = JugadorEquipoB1;
+		SuplenteEquipoB = JugadorEquipoB2;
 
 		TitularEquipoA.setSoyTitular(true);
 		TitularEquipoB.setSoyTitular(true);
@@ -83,13 +82,13 @@ public class ManajerJugadores : MonoBehaviour {
 	public void setTitularXEquipo(string equipo) {
 		jugadaHecha = string.Empty;
 		if(equipo == "EquipoA") {
-			if(TitularEquipoA.name == Alnodor1.name) {
-				TitularEquipoA = Alnodor2;
-				SuplenteEquipoA = Alnodor1;
+			if(TitularEquipoA.name == JugadorEquipoA1.name) {
+				TitularEquipoA = JugadorEquipoA2;
+				SuplenteEquipoA = JugadorEquipoA1;
 			}
 			else {
-				TitularEquipoA = Alnodor1;
-				SuplenteEquipoA = Alnodor2;
+				TitularEquipoA = JugadorEquipoA1;
+				SuplenteEquipoA = JugadorEquipoA2;
 			}
 			TitularEquipoA.setSoyTitular(true);
 			SuplenteEquipoA.setSoyTitular(false);
@@ -98,13 +97,13 @@ public class ManajerJugadores : MonoBehaviour {
 		}
 			
 		else {
-			if(TitularEquipoB.name == Evrinix1.name) {
-				TitularEquipoB = Evrinix2;
-				SuplenteEquipoB = Evrinix1;
+			if(TitularEquipoB.name == JugadorEquipoB1.name) {
+				TitularEquipoB = JugadorEquipoB2;
+				SuplenteEquipoB = JugadorEquipoB1;
 			}
 			else {
-				TitularEquipoB = Evrinix1;
-				SuplenteEquipoB = Evrinix2;
+				TitularEquipoB = JugadorEquipoB1;
+				SuplenteEquipoB = JugadorEquipoB2;
 			}
 			TitularEquipoB.setSoyTitular(true);
 			SuplenteEquipoB.setSoyTitular(false);
@@ -114,11 +113,11 @@ public class ManajerJugadores : MonoBehaviour {
 	}
 
 	private void setPosX(bool avanza) {
-		TitularEquipoA.setPosicion(fase, eqAtacando == TitularEquipoA.getEquipo() ? true : false, combate, jugadaHecha == "Pase");
-		TitularEquipoB.setPosicion(fase, eqAtacando == TitularEquipoB.getEquipo() ? true : false, combate, jugadaHecha == "Pase");
+		TitularEquipoA.setPosicion(fase, eqAtacando == TitularEquipoA.getEquipo(), combate, jugadaHecha == "Pase");
+		TitularEquipoB.setPosicion(fase, eqAtacando == TitularEquipoB.getEquipo(), combate, jugadaHecha == "Pase");
 
-		SuplenteEquipoA.setPosicion(fase, eqAtacando == SuplenteEquipoA.getEquipo() ? true : false, combate, jugadaHecha == "Pase");
-		SuplenteEquipoB.setPosicion(fase, eqAtacando == SuplenteEquipoB.getEquipo() ? true : false, combate, jugadaHecha == "Pase");
+		SuplenteEquipoA.setPosicion(fase, eqAtacando == SuplenteEquipoA.getEquipo(), combate, jugadaHecha == "Pase");
+		SuplenteEquipoB.setPosicion(fase, eqAtacando == SuplenteEquipoB.getEquipo(), combate, jugadaHecha == "Pase");
 
 		TitularEquipoA.setAvanzar(avanza);
 		TitularEquipoB.setAvanzar(avanza);
@@ -302,8 +301,6 @@ public class ManajerJugadores : MonoBehaviour {
 	}
 
 	public void setJugadorConPelota(string equipo) {
-		string animacion = string.Empty;
-
 		if(equipo != string.Empty) {
 			TitularEquipoA.setAgarraPelota(equipo);
 			TitularEquipoB.setAgarraPelota(equipo);

@@ -31,7 +31,6 @@ public class PelotaHandler : MonoBehaviour {
     private System.Random PosRand = new System.Random();
     private float ArcoComba = 0;
     private float ArcoPos = 0;
-    private static System.Collections.Generic.Dictionary<string, int> gb;
 
     void Awake()
     {

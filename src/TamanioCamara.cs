@@ -3,16 +3,16 @@ using UnityEngine;
 public class TamanioCamara : MonoBehaviour {
 
 	void Awake() {
-        int switcher = Screen.width;
-        int switcher2 = Screen.height;
+        int ladoMayor = Screen.width;
+        int ladoMenor = Screen.height;
 
         if (Screen.width > Screen.height){
-            switcher = Screen.width;
-            switcher2 = Screen.height;
+            ladoMayor = Screen.width;
+            ladoMenor = Screen.height;
         }
         else {
-            switcher2 = Screen.width;
-            switcher = Screen.height;
+            ladoMenor = Screen.width;
+            ladoMayor = Screen.height;
         }
 
         //R L = 640/360 = 2
@@ -23,12 +23,12 @@ public class TamanioCamara : MonoBehaviour {
         //R XPER S = 960 / 540 = 1.7
         //R HTCONEX = 1920 / 1080 = 1.7
 
-        if (switcher > switcher2 + (switcher/2.5f))
+        if (ladoMayor > ladoMenor + (ladoMayor/2.5f))
         { 
             Debug.Log("camera.orthographicSize 0.97f");
             GetComponent<Camera>().orthographicSize = 0.97f;
         }
-        else if (switcher > switcher2 + (switcher/3.5f))
+        else if (ladoMayor > ladoMenor + (ladoMayor/3.5f))
         {
             GetComponent<Camera>().orthographicSize = 1.1f;
             Debug.Log("camera.orthographicSize 1.1f");
