@@ -78,8 +78,8 @@ public class Carta : MonoBehaviour
 	{
 		if (cartaSprite != null)
 		{
-			Vector2 vector = cartaSprite.CurrentSprite.GetBounds().size;
-			GetComponent<BoxCollider>().size = new Vector3(vector.x * cartaSprite.scale.x, vector.y * cartaSprite.scale.y, cartaSprite.scale.z);
+			Vector2 tamanio = cartaSprite.CurrentSprite.GetBounds().size;
+			GetComponent<BoxCollider>().size = new Vector3(tamanio.x * cartaSprite.scale.x, tamanio.y * cartaSprite.scale.y, cartaSprite.scale.z);
 			colliderOrigSize = GetComponent<BoxCollider>().size;
 		}
 	}
@@ -151,19 +151,19 @@ public class Carta : MonoBehaviour
 
 	public void setTexturaForma(bool gde)
 	{
-		cartaSprite.scale *= ((!(cartaSprite.scale.y < 0f)) ? 1f : (-1f));
-		string text = string.Empty;
+		cartaSprite.scale *= cartaSprite.scale.y < 0f ? -1f : 1f;
+		string sufijoEquipo = string.Empty;
 		if (equipo == EquipoAoB.EquipoA.ToString())
 		{
-			text = "_eqA";
+			sufijoEquipo = "_eqA";
 		}
 		else
 		{
-			text = "_eqB";
+			sufijoEquipo = "_eqB";
 		}
 		if (cartaSprite == null)
 		{
-			Debug.Log(base.name);
+			Debug.Log(name);
 			return;
 		}
 		if (tipoC == TipoCarta.isComodin.ToString())
@@ -189,116 +189,116 @@ public class Carta : MonoBehaviour
 			case "Pase":
 				if (gde)
 				{
-					cartaSprite.SetSprite("pase-intercepta" + text);
+					cartaSprite.SetSprite("pase-intercepta" + sufijoEquipo);
 				}
 				else
 				{
-					cartaSprite.SetSprite("pase" + text);
+					cartaSprite.SetSprite("pase" + sufijoEquipo);
 				}
 				break;
 			case "Gambeta":
 				if (gde)
 				{
-					cartaSprite.SetSprite("gambeta-barrida" + text);
+					cartaSprite.SetSprite("gambeta-barrida" + sufijoEquipo);
 				}
 				else
 				{
-					cartaSprite.SetSprite("gambeta" + text);
+					cartaSprite.SetSprite("gambeta" + sufijoEquipo);
 				}
 				break;
 			case "Tiro":
 				if (gde)
 				{
-					cartaSprite.SetSprite("patada-atajada" + text);
+					cartaSprite.SetSprite("patada-atajada" + sufijoEquipo);
 				}
 				else
 				{
-					cartaSprite.SetSprite("patada" + text);
+					cartaSprite.SetSprite("patada" + sufijoEquipo);
 				}
 				break;
 			case "Intercepta":
 				if (gde)
 				{
 					cartaSprite.scale *= -1f;
-					cartaSprite.SetSprite("pase-intercepta" + text);
+					cartaSprite.SetSprite("pase-intercepta" + sufijoEquipo);
 				}
 				else
 				{
-					cartaSprite.SetSprite("intercepta" + text);
+					cartaSprite.SetSprite("intercepta" + sufijoEquipo);
 				}
 				break;
 			case "Barrida":
 				if (gde)
 				{
 					cartaSprite.scale *= -1f;
-					cartaSprite.SetSprite("gambeta-barrida" + text);
+					cartaSprite.SetSprite("gambeta-barrida" + sufijoEquipo);
 				}
 				else
 				{
-					cartaSprite.SetSprite("barrida" + text);
+					cartaSprite.SetSprite("barrida" + sufijoEquipo);
 				}
 				break;
 			case "Atajada":
 				if (gde)
 				{
 					cartaSprite.scale *= -1f;
-					cartaSprite.SetSprite("patada-atajada" + text);
+					cartaSprite.SetSprite("patada-atajada" + sufijoEquipo);
 				}
 				else
 				{
-					cartaSprite.SetSprite("atajada" + text);
+					cartaSprite.SetSprite("atajada" + sufijoEquipo);
 				}
 				break;
 			case "Amague":
-				cartaSprite.SetSprite("amague" + text);
+				cartaSprite.SetSprite("amague" + sufijoEquipo);
 				break;
 			case "Amarilla":
 				cartaSprite.SetSprite("amarilla");
 				break;
 			case "Apilada":
-				cartaSprite.SetSprite("apilada" + text);
+				cartaSprite.SetSprite("apilada" + sufijoEquipo);
 				break;
 			case "ArqAdelantado":
-				cartaSprite.SetSprite("arqueroAdelantado" + text);
+				cartaSprite.SetSprite("arqueroAdelantado" + sufijoEquipo);
 				break;
 			case "ArqAdelantadoA":
-				cartaSprite.SetSprite("arqueroAdelantado" + text);
+				cartaSprite.SetSprite("arqueroAdelantado" + sufijoEquipo);
 				break;
 			case "ArqAdelantadoP":
-				cartaSprite.SetSprite("arqueroAdelantado_pro" + text);
+				cartaSprite.SetSprite("arqueroAdelantado_pro" + sufijoEquipo);
 				break;
 			case "ArqTiempo":
-				cartaSprite.SetSprite("arqTiempiesta" + text);
+				cartaSprite.SetSprite("arqTiempiesta" + sufijoEquipo);
 				break;
 			case "AsPalos":
-				cartaSprite.SetSprite("asBajoElArco" + text);
+				cartaSprite.SetSprite("asBajoElArco" + sufijoEquipo);
 				break;
 			case "AutoPase":
-				cartaSprite.SetSprite("autoPase" + text);
+				cartaSprite.SetSprite("autoPase" + sufijoEquipo);
 				break;
 			case "Bombazo":
-				cartaSprite.SetSprite("bombazo" + text);
+				cartaSprite.SetSprite("bombazo" + sufijoEquipo);
 				break;
 			case "Cabezazo":
-				cartaSprite.SetSprite("cabezazo" + text);
+				cartaSprite.SetSprite("cabezazo" + sufijoEquipo);
 				break;
 			case "Cambio":
 				cartaSprite.SetSprite("cambio");
 				break;
 			case "Canio":
-				cartaSprite.SetSprite("canio" + text);
+				cartaSprite.SetSprite("canio" + sufijoEquipo);
 				break;
 			case "DefTiempista":
-				cartaSprite.SetSprite("defensorTiempista" + text);
+				cartaSprite.SetSprite("defensorTiempista" + sufijoEquipo);
 				break;
 			case "DejaPasar":
-				cartaSprite.SetSprite("dejaPasar" + text);
+				cartaSprite.SetSprite("dejaPasar" + sufijoEquipo);
 				break;
 			case "DesdeLinea":
-				cartaSprite.SetSprite("desdeLinea" + text);
+				cartaSprite.SetSprite("desdeLinea" + sufijoEquipo);
 				break;
 			case "Estudioso":
-				cartaSprite.SetSprite("dtEstudioso" + text);
+				cartaSprite.SetSprite("dtEstudioso" + sufijoEquipo);
 				break;
 			case "FairPlay":
 				cartaSprite.SetSprite("fairplay");
@@ -307,31 +307,31 @@ public class Carta : MonoBehaviour
 				cartaSprite.SetSprite("foul");
 				break;
 			case "FoulRapido":
-				cartaSprite.SetSprite("foulRapido" + text);
+				cartaSprite.SetSprite("foulRapido" + sufijoEquipo);
 				break;
 			case "JugadaPrep":
-				cartaSprite.SetSprite("jugadaPreparada" + text);
+				cartaSprite.SetSprite("jugadaPreparada" + sufijoEquipo);
 				break;
 			case "Mano":
 				cartaSprite.SetSprite("mano");
 				break;
 			case "Presion":
-				cartaSprite.SetSprite("presion" + text);
+				cartaSprite.SetSprite("presion" + sufijoEquipo);
 				break;
 			case "Offside":
 				cartaSprite.SetSprite("offside");
 				break;
 			case "PaseAlto":
-				cartaSprite.SetSprite("paseAlto" + text);
+				cartaSprite.SetSprite("paseAlto" + sufijoEquipo);
 				break;
 			case "PaseProf":
-				cartaSprite.SetSprite("paseProfundo" + text);
+				cartaSprite.SetSprite("paseProfundo" + sufijoEquipo);
 				break;
 			case "Pisada":
-				cartaSprite.SetSprite("pisada" + text);
+				cartaSprite.SetSprite("pisada" + sufijoEquipo);
 				break;
 			case "PresionP":
-				cartaSprite.SetSprite("presion_pro" + text);
+				cartaSprite.SetSprite("presion_pro" + sufijoEquipo);
 				break;
 			case "Roja":
 				cartaSprite.SetSprite("roja");
@@ -340,19 +340,19 @@ public class Carta : MonoBehaviour
 				cartaSprite.SetSprite("sigasiga");
 				break;
 			case "Simula":
-				cartaSprite.SetSprite("simulador" + text);
+				cartaSprite.SetSprite("simulador" + sufijoEquipo);
 				break;
 			case "Sombrerito":
-				cartaSprite.SetSprite("sombrerito" + text);
+				cartaSprite.SetSprite("sombrerito" + sufijoEquipo);
 				break;
 			case "SuperDef":
-				cartaSprite.SetSprite("superdefensa" + text);
+				cartaSprite.SetSprite("superdefensa" + sufijoEquipo);
 				break;
 			case "Taquito":
-				cartaSprite.SetSprite("taquito" + text);
+				cartaSprite.SetSprite("taquito" + sufijoEquipo);
 				break;
 			case "Tapada":
-				cartaSprite.SetSprite("tapada" + text);
+				cartaSprite.SetSprite("tapada" + sufijoEquipo);
 				break;
 			}
 		}
@@ -388,7 +388,7 @@ public class Carta : MonoBehaviour
 	public void setIfAtaca(bool atacando)
 	{
 		isAtaca = atacando;
-		if (!(tipoC == "isEspecial") && !(tipoC == "isComodin"))
+		if (tipoC != "isEspecial" && tipoC != "isComodin")
 		{
 			if (isAtaca)
 			{
@@ -416,7 +416,7 @@ public class Carta : MonoBehaviour
 	public void setIfElegida(bool b)
 	{
 		isElegida = b;
-		if (!(tipoC == "isEspecial") && !(tipoC == "isComodin"))
+		if (tipoC != "isEspecial" && tipoC != "isComodin")
 		{
 			setTexturaForma(isElegida);
 			formasJugadasVisibles();
@@ -430,7 +430,7 @@ public class Carta : MonoBehaviour
 
 	private void formasJugadasVisibles()
 	{
-		if (!(fCarta1 == null) && !(fCarta2 == null) && !(formaCarta1 == null) && !(formaCarta2 == null))
+		if (fCarta1 != null && fCarta2 != null && formaCarta1 != null && formaCarta2 != null)
 		{
 			if (tipoC == TipoCarta.isEspecial.ToString())
 			{
@@ -480,14 +480,12 @@ public class Carta : MonoBehaviour
 
 	public float getAnchoCarta()
 	{
-		float result = 0f;
-		result = cartaSprite.CurrentSprite.GetBounds().size.x * cartaSprite.scale.x;
-		return result;
+		return cartaSprite.CurrentSprite.GetBounds().size.x * cartaSprite.scale.x;
 	}
 
 	public void setVisible(bool b)
 	{
-		base.gameObject.SetActive(b);
+		gameObject.SetActive(b);
 	}
 
 	public void SetSelected(bool _isSelected)
@@ -513,6 +511,6 @@ public class Carta : MonoBehaviour
 
 	public bool getIfVisible()
 	{
-		return base.gameObject.activeSelf;
+		return gameObject.activeSelf;
 	}
 }

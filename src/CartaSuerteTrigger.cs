@@ -27,18 +27,18 @@ public class CartaSuerteTrigger : MonoBehaviour
 	private void Start()
 	{
 		animationDelay = 0f;
-		float x = base.transform.position.x;
-		float y = base.transform.position.y;
-		animInitialPosition.Add(new Vector3(x, ((!(y < 0f)) ? y : (y * -1f)) + 10f, base.transform.position.z));
-		animInitialPosition.Add(new Vector3(x, ((!(y > 0f)) ? y : (y * -1f)) - 10f, base.transform.position.z));
-		animInitialPosition.Add(new Vector3(((!(x < 0f)) ? x : (x * -1f)) + 20f, y, base.transform.position.z));
-		animInitialPosition.Add(new Vector3(((!(x > 0f)) ? x : (x * -1f)) - 20f, y, base.transform.position.z));
-		animInitialPosition.Add(new Vector3(((!(x < 0f)) ? x : (x * -1f)) + 20f, ((!(y < 0f)) ? y : (y * -1f)) + 10f, base.transform.position.z));
-		animInitialPosition.Add(new Vector3(((!(x < 0f)) ? x : (x * -1f)) + 20f, ((!(y > 0f)) ? y : (y * -1f)) - 10f, base.transform.position.z));
-		animInitialPosition.Add(new Vector3(((!(x > 0f)) ? x : (x * -1f)) - 20f, ((!(y < 0f)) ? y : (y * -1f)) + 10f, base.transform.position.z));
-		animInitialPosition.Add(new Vector3(((!(x > 0f)) ? x : (x * -1f)) - 20f, ((!(y > 0f)) ? y : (y * -1f)) - 10f, base.transform.position.z));
-		initialScale = base.transform.localScale;
-		initialPosition = base.transform.position;
+		float x = transform.position.x;
+		float y = transform.position.y;
+		animInitialPosition.Add(new Vector3(x, Mathf.Abs(y) + 10f, transform.position.z));
+		animInitialPosition.Add(new Vector3(x, -Mathf.Abs(y) - 10f, transform.position.z));
+		animInitialPosition.Add(new Vector3(Mathf.Abs(x) + 20f, y, transform.position.z));
+		animInitialPosition.Add(new Vector3(-Mathf.Abs(x) - 20f, y, transform.position.z));
+		animInitialPosition.Add(new Vector3(Mathf.Abs(x) + 20f, Mathf.Abs(y) + 10f, transform.position.z));
+		animInitialPosition.Add(new Vector3(Mathf.Abs(x) + 20f, -Mathf.Abs(y) - 10f, transform.position.z));
+		animInitialPosition.Add(new Vector3(-Mathf.Abs(x) - 20f, Mathf.Abs(y) + 10f, transform.position.z));
+		animInitialPosition.Add(new Vector3(-Mathf.Abs(x) - 20f, -Mathf.Abs(y) - 10f, transform.position.z));
+		initialScale = transform.localScale;
+		initialPosition = transform.position;
 	}
 
 	public void setEquipo(string eq)
@@ -68,8 +68,8 @@ public class CartaSuerteTrigger : MonoBehaviour
 		}
 		else
 		{
-			base.transform.GetComponent<Renderer>().enabled = false;
-			base.transform.GetComponent<Collider>().enabled = false;
+			transform.GetComponent<Renderer>().enabled = false;
+			transform.GetComponent<Collider>().enabled = false;
 		}
 	}
 
@@ -81,24 +81,24 @@ public class CartaSuerteTrigger : MonoBehaviour
 	private IEnumerator MoveInCartaSuerte()
 	{
 		float prog = 0f;
-		base.transform.localScale = initialScale * 2f;
+		transform.localScale = initialScale * 2f;
 		Vector3 animSelectedPosition = animInitialPosition[Random.Range(0, animInitialPosition.Count)];
-		base.transform.position = animSelectedPosition;
+		transform.position = animSelectedPosition;
 		Vector3 direction = animSelectedPosition - initialPosition;
-		Vector3 scaleDirection = base.transform.localScale - initialScale;
-		base.transform.GetComponent<Renderer>().enabled = true;
+		Vector3 scaleDirection = transform.localScale - initialScale;
+		transform.GetComponent<Renderer>().enabled = true;
 		while (prog <= 1f)
 		{
-			base.transform.position = initialPosition + direction * (1f - prog);
-			base.transform.localScale = initialScale + scaleDirection * (1f - prog);
+			transform.position = initialPosition + direction * (1f - prog);
+			transform.localScale = initialScale + scaleDirection * (1f - prog);
 			prog += 0.05f;
 			yield return null;
 		}
-		base.transform.position = initialPosition;
-		base.transform.localScale = initialScale;
-		base.transform.GetComponent<Collider>().enabled = true;
-		Vector3 smokePosition = new Vector3(base.transform.position.x, base.transform.position.y - 2f, base.transform.position.z);
-		Object.Instantiate(cartaSuerteSmoke, smokePosition, Quaternion.identity);
+		transform.position = initialPosition;
+		transform.localScale = initialScale;
+		transform.GetComponent<Collider>().enabled = true;
+		Vector3 smokePosition = new Vector3(transform.position.x, transform.position.y - 2f, transform.position.z);
+		Instantiate(cartaSuerteSmoke, smokePosition, Quaternion.identity);
 	}
 
 	private void DelayedAnimation()
@@ -112,19 +112,19 @@ public class CartaSuerteTrigger : MonoBehaviour
 		float prog = 0f;
 		Vector3 target = animInitialPosition[Random.Range(0, animInitialPosition.Count)];
 		Vector3 targetScale = initialScale * 2f;
-		base.transform.localScale = initialScale;
+		transform.localScale = initialScale;
 		Vector3 direction = initialPosition - target;
 		Vector3 scaleDirection = initialScale - targetScale;
-		base.transform.GetComponent<Collider>().enabled = false;
+		transform.GetComponent<Collider>().enabled = false;
 		while (prog <= 1f)
 		{
-			base.transform.position = target + direction * (1f - prog);
-			base.transform.localScale = targetScale + scaleDirection * (1f - prog);
+			transform.position = target + direction * (1f - prog);
+			transform.localScale = targetScale + scaleDirection * (1f - prog);
 			prog += 0.04f;
 			yield return null;
 		}
-		base.transform.position = target;
-		base.transform.localScale = initialScale;
-		base.transform.GetComponent<Renderer>().enabled = false;
+		transform.position = target;
+		transform.localScale = initialScale;
+		transform.GetComponent<Renderer>().enabled = false;
 	}
 }
