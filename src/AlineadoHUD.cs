@@ -23,10 +23,6 @@ public class AlineadoHUD : MonoBehaviour
         margenDer = Camera.main.ViewportToWorldPoint(new Vector3(1.0f, 0.0f, 0)).x;
 
 
-        Vector3 screenMin = Camera.main.ScreenToWorldPoint(Vector3.zero);
-        Vector3 screenMax = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
-        Rect visibleRectInWorldCoords = new Rect(screenMin.x, screenMin.y, screenMax.x - screenMin.x, screenMax.y - screenMin.y);
-
         mIzq.position = new Vector3(margenIzq + offsetMargen, mIzq.position.y, mIzq.position.z);
         mDer.position = new Vector3(margenDer - offsetMargen, mDer.position.y, mDer.position.z);
 

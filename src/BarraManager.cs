@@ -54,8 +54,6 @@ public class BarraManager : MonoBehaviour
 
     public bool isRFinalActive;
 
-    int h1;
-    int v1;
     public bool ConfirmExit { get { return confirmExit; } }
 
     void Awake()
@@ -80,8 +78,8 @@ public class BarraManager : MonoBehaviour
             float len = (barraAzul.transform.position.x - nameA.transform.position.x) * 32;
 
             barraAzulChica.dimensions = new Vector2(barraAzul.dimensions.x, barraAzulChica.dimensions.y);
-            float minLen = barraAzul.dimensions.x - len;
-            SetName(ref nameA, ref barraAzulChica, minLen, len);
+            float maxLen = barraAzul.dimensions.x - len;
+            SetName(ref nameA, ref barraAzulChica, maxLen, len);
           
 
         }
@@ -94,8 +92,8 @@ public class BarraManager : MonoBehaviour
             float len = (nameB.transform.position.x - barraRoja.transform.position.x) * 32;
 
             barraRojaChica.dimensions = new Vector2(barraRoja.dimensions.x, barraRojaChica.dimensions.y);
-            float minLen = barraRoja.dimensions.x - len;
-            SetName(ref (nameB), ref barraRojaChica, minLen, len);
+            float maxLen = barraRoja.dimensions.x - len;
+            SetName(ref nameB, ref barraRojaChica, maxLen, len);
          
 
         }
@@ -108,7 +106,6 @@ public class BarraManager : MonoBehaviour
         float margin = 80;
         string name = nameText.text;
         string rendered = string.Empty;
-        float actualSize = MAX_SIZE;
         float width = 100;
 
         bool isFullName = true;
@@ -268,13 +265,13 @@ public class BarraManager : MonoBehaviour
     {
         if (eq==EquipoAoB.EquipoA.ToString())
         {
-            faceA.transform.transform.GetComponent<Renderer>().material.mainTexture = LoginManager.userIcon;
+            faceA.transform.GetComponent<Renderer>().material.mainTexture = LoginManager.userIcon;
             faceA.GetComponent<Renderer>().enabled = true;
             avatarA.GetComponent<Renderer>().enabled = false;
         }
         else
         {
-            faceB.transform.transform.GetComponent<Renderer>().material.mainTexture = LoginManager.userIcon;
+            faceB.transform.GetComponent<Renderer>().material.mainTexture = LoginManager.userIcon;
             faceB.GetComponent<Renderer>().enabled = true;
             avatarB.GetComponent<Renderer>().enabled = false;
         }
@@ -320,14 +317,11 @@ public class BarraManager : MonoBehaviour
         }
     }
 
-    public void setAvatar(int hor0a3, int vert0a1)
+    public void setAvatar(int cabezaA, int cabezaB)
     {
 
-        h1 = hor0a3;
-        v1 = vert0a1;
-
-        avatarA.SetSprite("head_" + h1);
-        avatarB.SetSprite("head_" + v1);
+        avatarA.SetSprite("head_" + cabezaA);
+        avatarB.SetSprite("head_" + cabezaB);
     }
     public void setOponenteOffline(string eq)
     {

@@ -10,8 +10,6 @@ public class PointrPosition : MonoBehaviour {
 	public Transform posPie;
 	public Transform guante;
 	
-	private static Dictionary<string, int> he;
-	
 	public void setPointerPos(string st){
 		
 		switch (st) 

@@ -138,7 +138,6 @@ public class Resultado : MonoBehaviour
 		nameText.maxChars=100;
 		string txt=nameText.text;
 		string finaltxt=string.Empty;
-		float sizeX=MAX_SIZE;
 		float newsize=100;
 		bool good=true;
 		for(int i=0;i<txt.Length;i++)

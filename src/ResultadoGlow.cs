@@ -55,8 +55,6 @@ public class ResultadoGlow : MonoBehaviour
 		textMesh=GetComponentInChildren<MeshDeformerTallera>();
 	}
 
-	private static Dictionary<string,int> hf;
-
 	public void Hide(bool isHidden)
 	{		
 		gameObject.SetActive(!isHidden);

@@ -26,8 +26,6 @@ public class TexturaCarta : MonoBehaviour
 	public string Forma{ get { return forma; } }
 	public string Tipo{ get { return _tipoC; } }
 
-	static Dictionary<string, int> gf;
-
 	void Awake ()
 	{
 		if (gameObject.tag == "ResultadoScreen") {
