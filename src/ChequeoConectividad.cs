@@ -34,7 +34,7 @@ public class ChequeoConectividad : MonoBehaviour
 		if(conectado && !enviado && Time.time > tEspera + timer)
 		{
 			enviado = true;
-			base.SendMessage("setChequearConeccion");
+			SendMessage("setChequearConeccion");
 		}
 	}
 	

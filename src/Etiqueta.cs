@@ -4,7 +4,7 @@ public class Etiqueta : MonoBehaviour
 {
     public FormaCarta formaEt;
     float timerScale;
-    bool b;
+    bool visible;
     Vector3 scaleOriginal;
     public tk2dSlicedSprite sprite;
     Vector3 targetPos;
@@ -24,9 +24,6 @@ public class Etiqueta : MonoBehaviour
         if(initPos == Vector3.zero)
         {
             targetPos = transform.position;
-            Vector3 screenMin = Camera.main.ScreenToWorldPoint(Vector3.zero);
-            Vector3 screenMax = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
-            Rect visibleRectInWorldCoords = new Rect(screenMin.x, screenMin.y, screenMax.x - screenMin.x, screenMax.y - screenMin.y);
             if (transform.position.x < 0)
                 initPos = new Vector3(targetPos.x - sprite.dimensions.x / 32f, targetPos.y, targetPos.z);
             else
@@ -36,13 +33,13 @@ public class Etiqueta : MonoBehaviour
         formaEt.setForma(forma, new Vector2(4.5f, valorI), 0.7f);
 
         if (forma != "")
-            b = true;
+            visible = true;
         else
-            b = false;
+            visible = false;
 
         transform.position = initPos;
-        GetComponent<Renderer>().enabled = b;
-        enabled = b;
+        GetComponent<Renderer>().enabled = visible;
+        enabled = visible;
         timerScale = 0;
 
     }

@@ -28,8 +28,7 @@ public class GUITextos : MonoBehaviour {
 
 		int cant_enter = 1;
 		for(int i = 0; i < s.Length; i++){
-			char c = '\n';
-			if(s[i] == c){
+			if(s[i] == '\n'){
 				cant_enter++;
 			}
 		}

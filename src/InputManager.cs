@@ -50,9 +50,6 @@ public class InputManager : MonoBehaviour
     private bool _mostrarExplicacion;
     private bool explicacionMostrada = false;
     bool initDone = false;
-    static Dictionary<string, int> buttonNameToAdjustedCount;
-    static Dictionary<string, int> buttonNameToMaxGlyphs;
-    static Action localizeOptionsMenuButtons;
 
     bool mostrarExplicacion
     {
