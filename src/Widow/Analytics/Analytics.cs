@@ -12,8 +12,7 @@ namespace Widow.Analytics {
 		
 		private Analytics() {
 			AnaliticsTypes = new List<AnalyticsType> ();
-			AnalyticsType at = new AnalyticsTypeGameAnalytics();
-			AnaliticsTypes.Add (at);
+			AnaliticsTypes.Add (new AnalyticsTypeGameAnalytics());
 
 			OnAnalyticsInstanceCreatedInternalEvent();
 
